@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using PriraTia.LorriNix;
+using PriraTia.LorriNix.Business;
+using PriraTia.LorriNix.Dao;
+using PriraTia.LorriNix.Enumerator;
+using PriraTia.LorriNix.Exception;
+using PriraTia.LorriNix.Transfer;
+using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.VelnoVo.Filters;
+using PriraTia.VelnoVo.Models;
+using Newtonsoft.Json;
+
+namespace PriraTia.VelnoVo.Controllers
+{
+	public class ProductVideoController
+		: _BaseCrud<ProductVideo, ProductVideoModel>
+	{
+		[HttpGet]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult List(int productId, int? page)
+		{
+			var listModel = new ProductVideoListModel();
+			listModel = listModel.Initialize((ProductQuizSearchParameter)this.Session[GetSearchParameterName()], this.AuthenticatedUser);
+			try
+			{
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				this.LoadEnumToView(typeof(ProfileType));
+
+				listModel.Product = new Product() { Id = productId };
+
+				listModel.SearchParameter.ProductId = productId;
+
+				listModel.ModelList = this.GetBySearchParameter(listModel.SearchParameter, page, null);
+			}
+			catch (BusinessException)
+			{
+				this.TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				this.TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return View(listModel);
+		}
+
+		[HttpPost]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult List(int productId, ProductVideoListModel listModel)
+		{
+			try
+			{
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				this.LoadEnumToView(typeof(ProfileType));
+				listModel.SearchParameter.IsActive = true;
+				listModel.SearchParameter.ProductId = productId;
+				listModel.ModelList = this.GetBySearchParameter(listModel.SearchParameter, 1, null);
+
+			}
+			catch (BusinessException)
+			{
+				this.TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				this.TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return View(listModel);
+		}
+
+		[HttpGet]
+		[ValidateInput(false)]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult Create(int productId, int? id)
+		{
+			ProductVideo model = new ProductVideo {IsActive = true, ProductId = productId, MinCorrectAnswer = 75};
+			try
+			{
+				this.LoadEnumToView(typeof(ProfileType));
+				this.LoadEnumToView(typeof(AudioType));
+				this.LoadEnumToView(typeof(VideoSourceType));
+
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+
+				model = id.HasValue
+					? new ProductVideoBO().GetById(id.Value)
+					: model;
+
+				model.YoutubeURL = model.VideoSourceType == VideoSourceType.Youtube ? model.VideoPath : null;
+				
+			}
+			catch (Exception)
+			{
+				this.TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				this.TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+
+			return View(model);
+		}
+
+		[HttpPost]
+		[ValidateInput(false)]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult Create(ProductVideo model, HttpPostedFileBase contentFile)
+		{
+
+			try
+			{
+				this.LoadEnumToView(typeof (ProfileType));
+				this.LoadEnumToView(typeof (AudioType));
+				this.LoadEnumToView(typeof(VideoSourceType));
+
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x=>x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				if (this.IsFormValid(model))
+				{
+					model.VideoPath = model.VideoSourceType == VideoSourceType.Upload
+						? this.Upload(contentFile, "braretia/productquiz", model.VideoPath)
+						: model.YoutubeURL;
+
+					this.SaveOrUpdate(model);
+
+					TempData["RedirectReason"] = model.Title + " salvo com sucesso";
+					TempData["RedirectReasonType"] = AlertMessageType.Success;
+					return this.RedirectToRoute("ProductVideoList");
+				}
+			}
+			catch (Exception)
+			{
+				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return View(model);
+		}
+
+		[HttpGet]
+		public ActionResult Delete(int id)
+		{
+			try
+			{
+				this.GetById(id);
+				base.Delete(id);
+				TempData["RedirectReason"] = "Removido com sucesso";
+				TempData["RedirectReasonType"] = AlertMessageType.Success;
+			}
+			catch
+			{
+				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+		}
+
+		[HttpPost]
+		public ActionResult Delete(int id, FormCollection collection)
+		{
+			try
+			{
+				this.GetById(id);
+				base.Delete(id);
+				TempData["RedirectReason"] = "Removido com sucesso";
+				TempData["RedirectReasonType"] = AlertMessageType.Success;
+			}
+			catch
+			{
+				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+		}
+
+		private bool IsFormValid(ProductVideo model)
+		{
+			return true;
+		}
+	}
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using PriraTia.LorriNix;
+using PriraTia.LorriNix.Business;
+using PriraTia.LorriNix.Dao;
+using PriraTia.LorriNix.Enumerator;
+using PriraTia.LorriNix.Exception;
+using PriraTia.LorriNix.Transfer;
+using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.VelnoVo.Filters;
+using PriraTia.VelnoVo.Models;
+using Newtonsoft.Json;
+
+namespace PriraTia.VelnoVo.Controllers
+{
+	public class SliderController
+		: _BaseCrud<Slider, SliderModel>
+	{
+		[HttpGet]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult List(int? page)
+		{
+			var listModel = new SliderListModel();
+			listModel = listModel.Initialize((SliderSearchParameter)this.Session[GetSearchParameterName()], this.AuthenticatedUser);
+			try
+			{
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				this.LoadEnumToView(typeof(ProfileType));
+
+				listModel.ModelList = this.GetBySearchParameter(listModel.SearchParameter, page, null);
+			}
+			catch (BusinessException)
+			{
+				this.TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				this.TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return View(listModel);
+		}
+
+		[HttpPost]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult List(SliderListModel listModel)
+		{
+			try
+			{
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				this.LoadEnumToView(typeof(ProfileType));
+				listModel.SearchParameter.IsActive = true;
+				listModel.ModelList = this.GetBySearchParameter(listModel.SearchParameter, 1, null);
+
+			}
+			catch (BusinessException)
+			{
+				this.TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				this.TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return View(listModel);
+		}
+
+		[HttpGet]
+		[ValidateInput(false)]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult Create(int? id)
+		{
+			Slider model = new Slider {IsActive = true, DtBegin = DateTime.Now, DtEnd = DateTime.Now.AddMonths(12), Order = 1};
+			try
+			{
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				model = id.HasValue
+					? new SliderBO().GetById(id.Value)
+					: model;
+
+			}
+			catch (Exception)
+			{
+				this.TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				this.TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+
+			return View(model);
+		}
+
+		[HttpPost]
+		[ValidateInput(false)]
+		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		public ActionResult Create(Slider model, HttpPostedFileBase contentFile)
+		{
+
+			try
+			{
+				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x=>x.IsActive).ToList();
+				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				if (this.IsFormValid(model))
+				{
+					model.PhotoPath = this.Upload(contentFile, "braretia/slider", model.PhotoPath);
+
+					this.SaveOrUpdate(model);
+
+					TempData["RedirectReason"] = "Slider salvo com sucesso";
+					TempData["RedirectReasonType"] = AlertMessageType.Success;
+					return this.RedirectToRoute("SliderList");
+				}
+			}
+			catch (Exception)
+			{
+				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return View(model);
+		}
+
+		[HttpGet]
+		public ActionResult Delete(int id)
+		{
+			try
+			{
+				this.GetById(id);
+				base.Delete(id);
+				TempData["RedirectReason"] = "Removido com sucesso";
+				TempData["RedirectReasonType"] = AlertMessageType.Success;
+			}
+			catch
+			{
+				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+		}
+
+		[HttpPost]
+		public ActionResult Delete(int id, FormCollection collection)
+		{
+			try
+			{
+				this.GetById(id);
+				base.Delete(id);
+				TempData["RedirectReason"] = "Removido com sucesso";
+				TempData["RedirectReasonType"] = AlertMessageType.Success;
+			}
+			catch
+			{
+				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+				TempData["RedirectReasonType"] = AlertMessageType.Error;
+			}
+			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+		}
+
+		private bool IsFormValid(Slider model)
+		{
+			return true;
+		}
+	}
+}

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using PriraTia.LorriNix.Business;
+using PriraTia.LorriNix.Enumerator;
+using PriraTia.LorriNix.Exception;
+using PriraTia.LorriNix.Transfer;
+using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.VelnoVo.Models;
+
+namespace PriraTia.VelnoVo.Controllers
+{
+
+    public class ProductVideoQuestionReportController : _BaseCrud<ProductQuizUserMobileAnswer, ProductVideoQuestionReportModel>
+    {
+
+        [HttpGet]
+        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        public ActionResult List(int questionId, int? page)
+        {
+            var itemModel = new ProductVideoQuestionReportListModel();
+            itemModel = (ProductVideoQuestionReportListModel)itemModel.Initialize((ProductQuizUserMobileAnswerSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
+            try
+            {
+                var categories = new MenuCategoryBO().GetAll();
+                if (categories != null)
+                    categories = categories.Where(x => x.IsActive).ToList();
+                LoadListToView(categories.Cast<object>().ToList(), "Id", "Name");
+
+                LoadEnumToView(typeof(ProfileType));
+
+                itemModel.Question = new ProductVideoQuestionBO().GetById(questionId);
+
+                itemModel.SearchParameter.QuestionId = questionId;
+                itemModel.SearchParameter.IsActive = true;
+                itemModel.ModelList = GetBySearchParameter(itemModel.SearchParameter, page);
+                
+            }
+            catch (BusinessException ex)
+            {
+                TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+                TempData["RedirectReasonType"] = AlertMessageType.Failure;
+            }
+            return View(itemModel);
+        }
+
+        [HttpPost]
+        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        public ActionResult List(int questionId, ProductVideoQuestionReportListModel listModel)
+        {
+            try
+            {
+                var categories = new MenuCategoryBO().GetAll();
+                if (categories != null)
+                    categories = categories.Where(x => x.IsActive).ToList();
+                LoadListToView(categories.Cast<object>().ToList(), "Id", "Name");
+
+                LoadEnumToView(typeof(ProfileType));
+
+                listModel.Question = new ProductVideoQuestionBO().GetById(questionId);
+
+                listModel.SearchParameter.QuestionId = questionId;
+                listModel.SearchParameter.IsActive = true;
+                listModel.ModelList = GetBySearchParameter(listModel.SearchParameter, 1);
+            }
+            catch (BusinessException ex)
+            {
+                TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
+                TempData["RedirectReasonType"] = AlertMessageType.Failure;
+            }
+            return View(listModel);
+        }
+
+        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        public FileContentResult Export()
+        {
+            StringBuilder strBuilder = new StringBuilder();
+            strBuilder.AppendLine("Nome; Email; Produto; Video; Pergunta; Resposta; Resp. Correta; D/H Resp.;");
+
+            ProductQuizUserMobileAnswerSearchParameter searchParameter = (ProductQuizUserMobileAnswerSearchParameter)Session["ProductQuizUserMobileAnswerSearchParameter"];
+            searchParameter.PageSize = 10000000;
+            int totalCount = 0;
+
+            var productPositiveIntencoes = new ProductQuizUserMobileAnswerBO();
+
+            foreach (var productPositiveIntencao in productPositiveIntencoes.GetBySearchParameter(searchParameter, out totalCount))
+            {
+                productPositiveIntencao.LoadUserMobile();
+                productPositiveIntencao.LoadProductVideo();
+                productPositiveIntencao.ProductVideo.LoadProduct();
+
+                strBuilder.AppendLine(
+                    String.Format("{0}; {1}; {2}; {3}; {4}; {5}; {6}; {7}",
+                        productPositiveIntencao.UserMobile.Name,
+                        productPositiveIntencao.UserMobile.Email,
+                        productPositiveIntencao.ProductVideo.Product.Name,
+                        productPositiveIntencao.ProductVideo.Title,
+                        productPositiveIntencao.ProductQuiz,
+                        productPositiveIntencao.ProductQuizItem,
+                        productPositiveIntencao.AnswerCorrect,
+                        productPositiveIntencao.DtInsert.ToString("dd/MM/yyyy HH:mm")
+                        )
+                );
+            }
+
+            var bytes = Encoding.GetEncoding("ISO-8859-8").GetBytes(strBuilder.ToString());
+            strBuilder = new StringBuilder(Encoding.UTF8.GetString(bytes));
+            return File(new UTF8Encoding().GetBytes(strBuilder.ToString()), "text/csv", "relatorio-respostas-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv");
+
+        }
+
+    }
+}

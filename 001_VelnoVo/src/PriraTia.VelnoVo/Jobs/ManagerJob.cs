@@ -1,0 +1,12 @@
+using FluentScheduler;
+
+namespace PriraTia.VelnoVo.Jobs
+{	
+	public class ManagerJob : Registry
+    {
+        public ManagerJob()
+        {
+        }
+        
+	}
+}
