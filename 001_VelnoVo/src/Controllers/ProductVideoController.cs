@@ -5,12 +5,10 @@ using System.Web;
 using System.Web.Mvc;
 using PriraTia.LorriNix;
 using PriraTia.LorriNix.Business;
-using PriraTia.LorriNix.Dao;
 using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
-using PriraTia.VelnoVo.Filters;
 using PriraTia.VelnoVo.Models;
 using Newtonsoft.Json;
 
@@ -20,7 +18,7 @@ namespace PriraTia.VelnoVo.Controllers
 		: _BaseCrud<ProductVideo, ProductVideoModel>
 	{
 		[HttpGet]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult List(int productId, int? page)
 		{
 			var listModel = new ProductVideoListModel();
@@ -46,7 +44,7 @@ namespace PriraTia.VelnoVo.Controllers
 		}
 
 		[HttpPost]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult List(int productId, ProductVideoListModel listModel)
 		{
 			try
@@ -69,7 +67,7 @@ namespace PriraTia.VelnoVo.Controllers
 
 		[HttpGet]
 		[ValidateInput(false)]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Create(int productId, int? id)
 		{
 			ProductVideo model = new ProductVideo {IsActive = true, ProductId = productId, MinCorrectAnswer = 75};
@@ -86,7 +84,7 @@ namespace PriraTia.VelnoVo.Controllers
 					? new ProductVideoBO().GetById(id.Value)
 					: model;
 
-				model.YoutubeURL = model.VideoSourceType == VideoSourceType.Youtube ? model.VideoPath : null;
+				model.YoutubeURL = model.VideoSourceType == VideoSourceType.YOUTUBE ? model.VideoPath : null;
 				
 			}
 			catch (Exception)
@@ -100,7 +98,7 @@ namespace PriraTia.VelnoVo.Controllers
 
 		[HttpPost]
 		[ValidateInput(false)]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Create(ProductVideo model, HttpPostedFileBase contentFile)
 		{
 
@@ -114,7 +112,7 @@ namespace PriraTia.VelnoVo.Controllers
 				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
 				if (this.IsFormValid(model))
 				{
-					model.VideoPath = model.VideoSourceType == VideoSourceType.Upload
+					model.VideoPath = model.VideoSourceType == VideoSourceType.MANUAL
 						? this.Upload(contentFile, "braretia/productquiz", model.VideoPath)
 						: model.YoutubeURL;
 

@@ -5,12 +5,10 @@ using System.Web;
 using System.Web.Mvc;
 using PriraTia.LorriNix;
 using PriraTia.LorriNix.Business;
-using PriraTia.LorriNix.Dao;
 using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
-using PriraTia.VelnoVo.Filters;
 using PriraTia.VelnoVo.Models;
 using Newtonsoft.Json;
 
@@ -20,7 +18,7 @@ namespace PriraTia.VelnoVo.Controllers
 		: _BaseCrud<Slider, SliderModel>
 	{
 		[HttpGet]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult List(int? page)
 		{
 			var listModel = new SliderListModel();
@@ -42,7 +40,7 @@ namespace PriraTia.VelnoVo.Controllers
 		}
 
 		[HttpPost]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult List(SliderListModel listModel)
 		{
 			try
@@ -64,7 +62,7 @@ namespace PriraTia.VelnoVo.Controllers
 
 		[HttpGet]
 		[ValidateInput(false)]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Create(int? id)
 		{
 			Slider model = new Slider {IsActive = true, DtBegin = DateTime.Now, DtEnd = DateTime.Now.AddMonths(12), Order = 1};
@@ -88,7 +86,7 @@ namespace PriraTia.VelnoVo.Controllers
 
 		[HttpPost]
 		[ValidateInput(false)]
-		[AuthFilter(ProfileType.Administrator, ProfileType.Supervisor)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Create(Slider model, HttpPostedFileBase contentFile)
 		{
 

@@ -20,7 +20,7 @@ namespace PriraTia.VelnoVo.Controllers
     {
 		#region ACTIONS
 		[HttpGet]
-		[AuthFilter(ProfileType.Admninistrator, ProfileType.Redator)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int? page)
         {
             /**
@@ -52,7 +52,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-		[AuthFilter(ProfileType.Admninistrator, ProfileType.Redator)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(MenuCategoryListModel listModel)
         {
             try
@@ -86,7 +86,7 @@ namespace PriraTia.VelnoVo.Controllers
 		/// <param name="id">Id da categoria a ser editada, Caso seja criação o id deve ser vazio</param>
 		/// <returns></returns>
 		[HttpGet]
-		[AuthFilter(ProfileType.Admninistrator, ProfileType.Redator)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(int? id)
         {
 		    MenuCategory user = new MenuCategory() { IsActive = true };
@@ -117,7 +117,7 @@ namespace PriraTia.VelnoVo.Controllers
 		/// <param name="model">Categoria de menu a ser salva</param>
 		/// <returns></returns>
 		[HttpPost]
-		[AuthFilter(ProfileType.Admninistrator, ProfileType.Redator)]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(MenuCategory model, FormCollection form, HttpPostedFileBase contentFile)
         {
             try

@@ -10,8 +10,6 @@ using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
-using PriraTia.VelnoVo.Filters;
-using PriraTia.VelnoVo.Helpers;
 using PriraTia.VelnoVo.Models;
 
 namespace PriraTia.VelnoVo.Controllers
@@ -23,7 +21,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <returns></returns>
         [HttpGet]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int? page)
         {
             var listModel = new PermissionListModel();
@@ -54,7 +52,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// <param name="listModel"></param>
         /// <returns></returns>
         [HttpPost]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(PermissionListModel listModel)
         {
             try
@@ -80,7 +78,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <returns></returns>
         [HttpGet]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(int? id)
         {
             var model = new Permission { IsActive = true };
@@ -104,7 +102,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// <param name="model"></param>
         /// <returns></returns>
         [HttpPost]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(Permission model, HttpPostedFileBase contentFile)
         {
             try

@@ -9,8 +9,6 @@ using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
-using PriraTia.VelnoVo.Filters;
-using PriraTia.VelnoVo.Helpers;
 using PriraTia.VelnoVo.Models;
 
 namespace PriraTia.VelnoVo.Controllers
@@ -22,7 +20,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <returns></returns>
         [HttpGet]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int? page)
         {
             var listModel = new ProductListModel();
@@ -53,7 +51,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// <param name="listModel"></param>
         /// <returns></returns>
         [HttpPost]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(ProductListModel listModel)
         {
             try
@@ -82,7 +80,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// <returns></returns>
         [HttpGet]
         [ValidateInput(false)]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(int? id)
         {
             var model = new Product { IsActive = true };            
@@ -114,7 +112,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateInput(false)]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(Product model, HttpPostedFileBase contentFile, HttpPostedFileBase contentPdfFile, FormCollection form)
         {
             try

@@ -12,7 +12,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class ProductQuizUserMobileAnswerController : _BaseCrud<ProductQuizUserMobileAnswer, ProductQuizUserMobileAnswerModel>
     {
         [HttpGet]
-        [AuthFilter(new[] { ProfileType.Administrador, ProfileType.AdministradorConteudo })]
+        [AuthFilter(new[] { ProfileType.ADMINISTRATOR, ProfileType.MANAGER })]
         public ActionResult List(int id, int? page)
         {
             var listModel = new ProductQuizUserMobileAnswerListModel();
@@ -44,7 +44,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(new[] { ProfileType.Administrador, ProfileType.AdministradorConteudo })]
+        [AuthFilter(new[] { ProfileType.ADMINISTRATOR, ProfileType.MANAGER })]
         public ActionResult List(int id, ProductQuizUserMobileAnswerListModel listModel)
         {
             try

@@ -16,7 +16,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class ProductVideoAnswerReportController : _BaseCrud<ReportUserMobileAnswer, ReportUserMobileAnswerModel>
     {
         [HttpGet]
-        [AuthFilter(new[] { ProfileType.Administrador, ProfileType.AdministradorConteudo })]
+        [AuthFilter(new[] { ProfileType.ADMINISTRATOR, ProfileType.MANAGER })]
         public ActionResult List(int? page)
         {
             var listModel = new ReportUserMobileAnswerListModel();
@@ -51,7 +51,7 @@ namespace PriraTia.VelnoVo.Controllers
             return View(listModel);
         }
 
-        [AuthFilter(new[] { ProfileType.Administrador, ProfileType.AdministradorConteudo })]
+        [AuthFilter(new[] { ProfileType.ADMINISTRATOR, ProfileType.MANAGER })]
         public FileContentResult Export()
         {
             var csv = new StringBuilder();

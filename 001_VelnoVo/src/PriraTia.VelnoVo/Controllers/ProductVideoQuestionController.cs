@@ -4,7 +4,6 @@ using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
 using PriraTia.VelnoVo.Models;
-using PriraTia.VelnoVo.Util;
 using PagedList;
 using System;
 using System.Collections.Generic;
@@ -19,7 +18,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class ProductVideoQuestionController : _BaseCrud<ProductVideoQuestion, ProductVideoQuestionModel>
     {
         [HttpGet]
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int productVideoId, int? page)
         {
             ProductVideoQuestionListModel listModel = new ProductVideoQuestionListModel();
@@ -46,7 +45,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int productVideoId, ProductVideoQuestionListModel listModel)
         {
             try
@@ -69,7 +68,7 @@ namespace PriraTia.VelnoVo.Controllers
 
         [HttpGet]
         [ValidateInput(false)]
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(int productVideoId, int? id)
         {
             ProductVideoQuestion model = new ProductVideoQuestion { IsActive = true, ProductVideoId = productVideoId };
@@ -93,7 +92,7 @@ namespace PriraTia.VelnoVo.Controllers
 
         [HttpPost]
         [ValidateInput(false)]
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(ProductVideoQuestion model, HttpPostedFileBase contentFile)
         {
             try
@@ -109,7 +108,7 @@ namespace PriraTia.VelnoVo.Controllers
                         model.IsActive = true;
                         SaveOrUpdate(model);
 
-                        if (model.AnswerType != AnswerType.Text)
+                        if (model.AnswerType != AnswerType.TEXT)
                         {
                             var productVideoQuestionItemBO = new ProductVideoQuestionItemBO();
                             foreach (var item in model.QuestionItemList)
@@ -143,7 +142,7 @@ namespace PriraTia.VelnoVo.Controllers
         #region Listagem de Resposta
 
         [HttpGet]
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Report(int productVideoId, int? page)
         {
             ProductVideoQuestionListModel listModel = new ProductVideoQuestionListModel();
@@ -169,7 +168,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Report(int productVideoId, ProductVideoQuestionListModel listModel)
         {
             try
@@ -251,7 +250,7 @@ namespace PriraTia.VelnoVo.Controllers
             return true;
         }
 
-        [AuthFilter(ProfileType.Administrator, ProfileType.Technician)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public FileContentResult Export()
         {
             StringBuilder builder = new StringBuilder();

@@ -19,7 +19,7 @@ namespace PriraTia.VelnoVo.Controllers
     {
 
         [HttpGet]
-        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int questionId, int? page)
         {
             var itemModel = new ProductVideoQuestionReportListModel();
@@ -49,7 +49,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int questionId, ProductVideoQuestionReportListModel listModel)
         {
             try
@@ -75,7 +75,7 @@ namespace PriraTia.VelnoVo.Controllers
             return View(listModel);
         }
 
-        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public FileContentResult Export()
         {
             StringBuilder strBuilder = new StringBuilder();

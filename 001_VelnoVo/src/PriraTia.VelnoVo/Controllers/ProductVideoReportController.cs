@@ -19,7 +19,7 @@ namespace PriraTia.VelnoVo.Controllers
     {
 
         [HttpGet]
-        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int productVideoId, int? page)
         {
             var itemModel = new ProductVideoReportListModel();
@@ -51,7 +51,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int productVideoId, ProductVideoReportListModel listModel)
         {
             try
@@ -77,7 +77,7 @@ namespace PriraTia.VelnoVo.Controllers
             return View(listModel);
         }
 
-        [AuthFilter(ProfileType.SuperAdmin, ProfileType.Admin)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public FileContentResult Export()
         {
             StringBuilder strBuilder = new StringBuilder();

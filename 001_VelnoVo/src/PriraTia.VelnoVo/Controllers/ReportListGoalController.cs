@@ -14,7 +14,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class ReportListGoalController : _BaseCrud<ReportListGoal, ReportListGoalModel>
     {
         [HttpGet]
-        [AuthFilter(new[] { ProfileType.Administrador, ProfileType.AdministradorConteudo })]
+        [AuthFilter(new[] { ProfileType.ADMINISTRATOR, ProfileType.MANAGER })]
         public ActionResult ReportListGoal(int? page)
         {
             var listModel = new ReportListGoalListModel();
@@ -45,7 +45,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(new[] { ProfileType.Administrador, ProfileType.AdministradorConteudo })]
+        [AuthFilter(new[] { ProfileType.ADMINISTRATOR, ProfileType.MANAGER })]
         public ActionResult ReportListGoal(ReportListGoalListModel listModel)
         {
             try

@@ -16,7 +16,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class ReportListUserMobileAnswerController : _BaseCrud<ReportUserMobileAnswer, ReportUserMobileAnswerModel>
     {
         [HttpGet]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult ReportListUserMobileAnswer(int? userMobileId, int? videoId, int? page)
         {
             var listModel = new ReportUserMobileAnswerListModel();
@@ -50,7 +50,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult ReportListUserMobileAnswer(ReportUserMobileAnswerListModel listModel)
         {
             try

@@ -16,7 +16,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class ReportListUserMobileController : _BaseCrud<ReportListUserMobile, ReportListUserMobileModel>
     {
         [HttpGet]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult ReportListUserMobile(int? categoryId, int? page)
         {
             var listModel = new ReportListUserMobileListModel();
@@ -48,7 +48,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Administrador, ProfileType.Operador)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult ReportListUserMobile(ReportListUserMobileListModel listModel)
         {
             try

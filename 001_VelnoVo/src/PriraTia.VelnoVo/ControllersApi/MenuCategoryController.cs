@@ -21,15 +21,15 @@ namespace PriraTia.VelnoVo.ControllersApi
             {
                 UserMobile user = this.TokenIsValid();
 
-                IList<MenuCategory> categoryList = new MenuCategoryBO().GetMenuTree();
+                IList<MenuCategory> categoryList = new MenuCategoryBO().GetMenuTree(user.Id);
 
-                apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                 apiData.ResultStatusMessage = "returned successfully";
                 apiData.ReturnData = categoryList;
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = null;
             }
@@ -65,13 +65,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                     }
                 }
 
-                apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                 apiData.ResultStatusMessage = "returned successfully";
                 apiData.ReturnData = list;
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = null;
             }

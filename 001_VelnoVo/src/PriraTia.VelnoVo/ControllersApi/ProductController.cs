@@ -27,7 +27,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                 {
                     IList<Product> productList = new ProductBO().GetByFatherMenuCategoryId(menuCategoryId, user.ChannelId);
 
-                    apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                    apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                     apiData.ResultStatusMessage = "returned successfully";
                     apiData.ReturnData = new ProductListModel() { MenuCategory = category, ProductList = productList };
                 }
@@ -38,7 +38,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = null;
             }
@@ -71,7 +71,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                         productVideo.WasViewed = productQuizUserMobile != null ? productQuizUserMobile.WasView : false;
                     }
 
-                    apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                    apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                     apiData.ResultStatusMessage = "returned successfully";
                     apiData.ReturnData = new ProductDetailModel()
                     {
@@ -82,7 +82,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = null;
             }
@@ -102,13 +102,13 @@ namespace PriraTia.VelnoVo.ControllersApi
 
                 IList<Product> productDestaqueList = new ProductBO().GetByFeaturedList(user.Id);
 
-                apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                 apiData.ResultStatusMessage = "returned successfully";
                 apiData.ReturnData = productDestaqueList;
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = null;
             }

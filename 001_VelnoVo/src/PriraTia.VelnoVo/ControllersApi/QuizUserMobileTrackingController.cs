@@ -23,13 +23,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                 ProductQuizUserMobileTrackingBO productQuizUserMobileTrackingBO = new ProductQuizUserMobileTrackingBO();
                 productQuizUserMobileTrackingBO.SaveOrUpdate(new ProductQuizUserMobileTracking { IsActive = true, ProductQuizId = form.QuizId, ProductQuizItemId = form.QuestionId, TrackingEventType = form.EventType, UserMobileId = authUser.Id });
                
-                returning.ResultStatus = ResultStatus.Success.ToString();
+                returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                 returning.ResultStatusMessage = "returned successfully";
                 returning.ReturnData = form;
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }

@@ -57,7 +57,7 @@ namespace PriraTia.VelnoVo.ControllersApi
 
                         user = new UserMobileBO().SaveOrUpdate(user, 1);
 
-                        apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                        apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                         apiData.ResultStatusMessage = "User was authenticated";
                         apiData.ReturnData = user;
                     }
@@ -73,7 +73,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = null;
             }
@@ -93,7 +93,7 @@ namespace PriraTia.VelnoVo.ControllersApi
 
                 if (user != null)
                 {
-                    apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                    apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                     apiData.ResultStatusMessage = "Prize was returned";
                     apiData.ReturnData = user.TotalPrize;
                 }
@@ -101,7 +101,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = 0;
             }
@@ -127,13 +127,13 @@ namespace PriraTia.VelnoVo.ControllersApi
 
                 var videos = new ProductVideoBO().GetAllActive();
 
-                apiData.ResultStatus = ResultStatus.SUCESSO.ToString();
+                apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                 apiData.ResultStatusMessage = "User total percentage view";
                 apiData.ReturnData = (int)((decimal)userVideos.Count / (decimal)videos.Count * 100);
             }
             catch (Exception ex)
             {
-                apiData.ResultStatus = ResultStatus.ERRO.ToString();
+                apiData.ResultStatus = ResultStatus.ERROR.ToString();
                 apiData.ResultStatusMessage = string.Format(ex.Message);
                 apiData.ReturnData = 0;
             }

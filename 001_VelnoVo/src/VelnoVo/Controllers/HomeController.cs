@@ -6,7 +6,7 @@ namespace PriraTia.VelnoVo.Controllers
 {
     public class HomeController : _BaseController
     {
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Index()
         {
             return View(this.AuthenticatedUser);

@@ -14,7 +14,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class UserController : _BaseCrud<User, UserModel>
     {
         [HttpGet]
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int? page)
         {
             var controllerModel = new UserListModel();
@@ -35,7 +35,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(UserListModel listModel)
         {
             try
@@ -54,7 +54,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpGet]
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(int? id)
         {
             User dto = new User { IsActive = true };
@@ -74,7 +74,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(User user, HttpPostedFileBase contentFile)
         {
             try

@@ -12,7 +12,7 @@ namespace PriraTia.VelnoVo.Controllers
     public class UserMobileController : _BaseCrud<UserMobile, UserMobileModel>
     {
         [HttpGet]
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(int? page)
         {
             var controllerModel = new UserMobileListModel();
@@ -32,7 +32,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpPost]
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult List(UserMobileListModel listModel)
         {
             try
@@ -49,7 +49,7 @@ namespace PriraTia.VelnoVo.Controllers
             return View(listModel);
         }
 
-        [AuthFilter(ProfileType.Admin, ProfileType.Store)]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public FileContentResult Export()
         {
             var model = new UserMobileListModel();

@@ -39,7 +39,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                             }
                         }
 
-                        dataReturn.ResultStatus = ResultStatus.Success.ToString();
+                        dataReturn.ResultStatus = ResultStatus.SUCCESS.ToString();
                         dataReturn.ResultStatusMessage = "returned successfully";
                         dataReturn.ReturnData = new UserReport
                             {
@@ -51,21 +51,21 @@ namespace PriraTia.VelnoVo.ControllersApi
                     }
                     else
                     {
-                        dataReturn.ResultStatus = ResultStatus.Error.ToString();
+                        dataReturn.ResultStatus = ResultStatus.ERROR.ToString();
                         dataReturn.ResultStatusMessage = "user not found";
                         dataReturn.ReturnData = new UserReport();
                     }
                 }
                 else
                 {
-                    dataReturn.ResultStatus = ResultStatus.Error.ToString();
+                    dataReturn.ResultStatus = ResultStatus.ERROR.ToString();
                     dataReturn.ResultStatusMessage = "session not found";
                     dataReturn.ReturnData = new UserReport();
                 }
             }
             catch (Exception e)
             {
-                dataReturn.ResultStatus = ResultStatus.Error.ToString();
+                dataReturn.ResultStatus = ResultStatus.ERROR.ToString();
                 dataReturn.ResultStatusMessage = e.Message;
                 dataReturn.ReturnData = null;
             }

@@ -52,7 +52,7 @@ namespace PriraTia.LorriNix.Mechanism
 			{
 				RequestResult result = ex.RequestInformation;
 				string code = result.ExtendedErrorInformation.ErrorCode;
-				System.Net.HttpStatusCode code2 = result.HttpStatusCode;
+				System.Net.HttpStatusCode code2 = (System.Net.HttpStatusCode)result.HttpStatusCode;
 			}
 			return containerName + "/" + fileName;
 		}

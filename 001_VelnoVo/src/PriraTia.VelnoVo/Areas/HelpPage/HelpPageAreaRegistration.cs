@@ -1,6 +1,5 @@
 using System.Web.Http;
 using System.Web.Mvc;
-using PriraTia.VelnoVo.Areas.HelpPage.ModelDescriptions;
 
 namespace PriraTia.VelnoVo.Areas.HelpPage
 {

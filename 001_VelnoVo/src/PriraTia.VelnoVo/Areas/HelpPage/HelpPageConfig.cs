@@ -1,5 +1,4 @@
 using System.Web.Http;
-using PriraTia.VelnoVo.Areas.HelpPage.ModelDescriptions;
 using PriraTia.VelnoVo.Areas.HelpPage.Models;
 using System.Net.Http.Headers;
 

@@ -1,4 +1,3 @@
-using PriraTia.LorriNix.Abstract;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using PriraTia.LorriNix.Abstract;
 using PriraTia.LorriNix.Transfer;
 using System.ComponentModel.DataAnnotations;
 using System.Web;

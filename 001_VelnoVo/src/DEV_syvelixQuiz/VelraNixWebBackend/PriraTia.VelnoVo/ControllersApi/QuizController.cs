@@ -29,14 +29,14 @@ namespace PriraTia.VelnoVo.ControllersApi
                 {
                     productVideo.LoadProductVideoQuestionFullNotViewed(authUser.Id);
 
-                    returning.ResultStatus = ResultStatus.Success.ToString();
+                    returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                     returning.ResultStatusMessage = "returned successfully";
                     returning.ReturnData = productVideo.ProductVideoQuestionList;
                 }                
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }
@@ -64,13 +64,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                     {
                         IEnumerable<int> videoListAlreadyFinishedIdList = productQuizUserMobilePrizeList.Select(x => x.ProductVideoId);
 
-                        returning.ResultStatus = ResultStatus.Success.ToString();
+                        returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                         returning.ResultStatusMessage = "returned successfully";
                         returning.ReturnData = videoByProductList.Where(x => !videoListAlreadyFinishedIdList.Contains(x.Id)).ToList().FirstOrDefault();
                     }
                     else
                     {
-                        returning.ResultStatus = ResultStatus.Success.ToString();
+                        returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                         returning.ResultStatusMessage = "returned successfully";
                         returning.ReturnData = null;
                     }
@@ -83,7 +83,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }
@@ -120,7 +120,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                                     ProductVideoId = productVideoQuestion.ProductVideoId,
                                     ProductQuizId = productVideoQuestion.Id,
                                     ProductQuizItemId = answer.AnswerId,
-                                    AnswerCorrect = productVideoQuestion.AnswerType == AnswerType.MultipleChoice || productVideoQuestion.AnswerType == AnswerType.YesOrNo ? productVideoQuestionItem.AnswerCorrect : false,
+                                    AnswerCorrect = productVideoQuestion.AnswerType == AnswerType.MULTIPLE_CHOICE || productVideoQuestion.AnswerType == AnswerType.SINGLE_CHOICE ? productVideoQuestionItem.AnswerCorrect : false,
                                     ProductQuizItem = productVideoQuestionItem.AnswerOption,
                                     ProductQuiz = productVideoQuestion.Question,
                                     AnswerType = productVideoQuestion.AnswerType,
@@ -148,13 +148,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                     throw new Exception("Question item not found");
                 }
 
-                returning.ResultStatus = ResultStatus.Success.ToString();
+                returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                 returning.ResultStatusMessage = "returned successfully";
                 returning.ReturnData = answerResult;
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }
@@ -198,7 +198,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                         throw new Exception("Answer already answered");
                     }
 
-                    returning.ResultStatus = ResultStatus.Success.ToString();
+                    returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                     returning.ResultStatusMessage = "returned successfully";
                     returning.ReturnData = answer;
                 }
@@ -209,7 +209,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }

@@ -50,13 +50,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                 UserMobileBO userMobileBO = new UserMobileBO();
                 userMobileBO.SaveOrUpdate(authUser);
 
-                returning.ResultStatus = ResultStatus.Success.ToString();
+                returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                 returning.ResultStatusMessage = "returned successfully";
                 returning.ReturnData = true;
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }
@@ -88,13 +88,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                     productQuizUserMobilePrizeBO.SaveOrUpdate(productQuizUserMobilePrize);
                 }
 
-                returning.ResultStatus = ResultStatus.Success.ToString();
+                returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                 returning.ResultStatusMessage = "returned successfully";
                 returning.ReturnData = form.RatingValue;
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = form.RatingValue;
             }

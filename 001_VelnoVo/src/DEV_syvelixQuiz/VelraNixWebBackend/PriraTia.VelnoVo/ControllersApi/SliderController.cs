@@ -26,13 +26,13 @@ namespace PriraTia.VelnoVo.ControllersApi
                 IList<Slider> sliderList = sliderBO.GetAll();
                 sliderList = sliderList == null ? sliderList : sliderList.Where(x => x.IsActive && x.DtBegin <= DateTime.Now && x.DtEnd >= DateTime.Now).ToList();
                
-                returning.ResultStatus = ResultStatus.Success.ToString();
+                returning.ResultStatus = ResultStatus.SUCCESS.ToString();
                 returning.ResultStatusMessage = "returned successfully";
                 returning.ReturnData = sliderList;
             }
             catch (Exception ex)
             {
-                returning.ResultStatus = ResultStatus.Error.ToString();
+                returning.ResultStatus = ResultStatus.ERROR.ToString();
                 returning.ResultStatusMessage = string.Format(ex.Message);
                 returning.ReturnData = null;
             }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using log4net;
 using System.Reflection;
-using IBatisNet.Common.Utilities;
 
 namespace PriraTia.LorriNix.Persistence.DAO
 {

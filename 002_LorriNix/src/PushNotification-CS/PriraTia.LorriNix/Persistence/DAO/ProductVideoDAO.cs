@@ -7,7 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using IBatisNet.Common.Utilities;
 
 namespace PriraTia.LorriNix.Persistence.DAO
 {

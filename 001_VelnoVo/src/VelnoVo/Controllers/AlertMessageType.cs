@@ -1,0 +1,11 @@
+namespace PriraTia.VelnoVo.Controllers
+{
+    public enum AlertMessageType
+    {
+        Success,
+        Warning,
+        Danger,
+        Error,
+        Failure
+    }
+}

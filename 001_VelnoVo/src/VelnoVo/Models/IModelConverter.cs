@@ -1,0 +1,7 @@
+namespace PriraTia.VelnoVo.Models
+{
+    public interface IModelConverter<TEntity, TModel>
+    {
+        TModel ConvertToModel(TEntity entity);
+    }
+}

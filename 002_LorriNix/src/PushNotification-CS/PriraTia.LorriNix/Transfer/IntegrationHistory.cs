@@ -1,0 +1,6 @@
+namespace PriraTia.LorriNix.Transfer
+{
+    public class IntegrationHistory : BaseEntity
+    {
+    }
+}

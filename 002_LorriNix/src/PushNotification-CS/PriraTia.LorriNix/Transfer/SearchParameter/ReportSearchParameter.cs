@@ -1,0 +1,9 @@
+namespace PriraTia.LorriNix.Transfer.SearchParameter
+{
+    public class ReportSearchParameter : BaseSearchParameter
+    {
+        public int? UserMobileId { get; set; }
+
+        public int? VideoId { get; set; }
+    }
+}

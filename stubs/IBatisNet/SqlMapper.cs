@@ -1,0 +1,162 @@
+// Stand-in for iBATIS.NET's SqlMapper: runs a named statement, binding each #Name# placeholder from the
+// parameter object (a property, a dictionary key, or the value itself for a plain int or string).
+// A connection is opened per statement, so it enlists in an ambient TransactionScope.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Dapper;
+using IBatisNet.DataMapper.SessionStore;
+using Npgsql;
+
+namespace IBatisNet.DataMapper
+{
+    public class SqlMapper : ISqlMapper
+    {
+        private readonly string connectionString;
+        private readonly IDictionary<string, string> statements;
+
+        public SqlMapper(string id, string connectionString, IDictionary<string, string> statements)
+        {
+            Id = id;
+            this.connectionString = connectionString;
+            this.statements = statements;
+        }
+
+        public string Id { get; private set; }
+
+        public ISessionStore SessionStore { get; set; }
+
+        public object Insert(string statementName, object parameterObject)
+        {
+            DynamicParameters parameters;
+            string sql = Bind(statementName, parameterObject, out parameters);
+            using (var connection = new NpgsqlConnection(connectionString))
+            {
+                object id = connection.ExecuteScalar(sql, parameters);
+                return id == null || id is DBNull ? null : (object)Convert.ToInt32(id);
+            }
+        }
+
+        public int Update(string statementName, object parameterObject)
+        {
+            return Execute(statementName, parameterObject);
+        }
+
+        public int Delete(string statementName, object parameterObject)
+        {
+            return Execute(statementName, parameterObject);
+        }
+
+        public T QueryForObject<T>(string statementName, object parameterObject)
+        {
+            DynamicParameters parameters;
+            string sql = Bind(statementName, parameterObject, out parameters);
+            using (var connection = new NpgsqlConnection(connectionString))
+            {
+                return connection.QueryFirstOrDefault<T>(sql, parameters);
+            }
+        }
+
+        public IList<T> QueryForList<T>(string statementName, object parameterObject)
+        {
+            DynamicParameters parameters;
+            string sql = Bind(statementName, parameterObject, out parameters);
+            using (var connection = new NpgsqlConnection(connectionString))
+            {
+                return connection.Query<T>(sql, parameters).ToList();
+            }
+        }
+
+        private int Execute(string statementName, object parameterObject)
+        {
+            DynamicParameters parameters;
+            string sql = Bind(statementName, parameterObject, out parameters);
+            using (var connection = new NpgsqlConnection(connectionString))
+            {
+                return connection.Execute(sql, parameters);
+            }
+        }
+
+        private string Bind(string statementName, object parameterObject, out DynamicParameters parameters)
+        {
+            string sql;
+            if (!statements.TryGetValue(statementName, out sql))
+            {
+                throw new ArgumentException("No statement named " + statementName);
+            }
+
+            var bound = new DynamicParameters();
+            var names = new Dictionary<string, string>();
+            string text = Regex.Replace(sql, @"#(\w+)#", match =>
+            {
+                string key = match.Groups[1].Value;
+                string name;
+                if (!names.TryGetValue(key, out name))
+                {
+                    name = "p" + names.Count;
+                    names[key] = name;
+                    Type type;
+                    object value = Resolve(parameterObject, key, out type);
+                    bound.Add(name, value, DbTypeOf(ref value, type));
+                }
+                return "@" + name;
+            });
+            parameters = bound;
+            return text;
+        }
+
+        private static object Resolve(object parameterObject, string key, out Type type)
+        {
+            type = typeof(string);
+            if (parameterObject == null)
+            {
+                return null;
+            }
+
+            var dictionary = parameterObject as IDictionary;
+            if (dictionary != null)
+            {
+                object value = dictionary.Contains(key) ? dictionary[key] : null;
+                if (value != null) type = value.GetType();
+                return value;
+            }
+
+            Type objectType = parameterObject.GetType();
+            if (objectType == typeof(string) || objectType.IsPrimitive || objectType.IsEnum || objectType == typeof(decimal) || objectType == typeof(DateTime))
+            {
+                type = objectType;
+                return parameterObject;
+            }
+
+            PropertyInfo property = objectType.GetProperty(key, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            if (property == null)
+            {
+                throw new ArgumentException("No property " + key + " on " + objectType.Name);
+            }
+            type = property.PropertyType;
+            return property.GetValue(parameterObject, null);
+        }
+
+        private static DbType DbTypeOf(ref object value, Type type)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type.IsEnum)
+            {
+                value = value == null ? null : (object)Convert.ToInt32(value);
+                return DbType.Int32;
+            }
+            if (type == typeof(int)) return DbType.Int32;
+            if (type == typeof(long)) return DbType.Int64;
+            if (type == typeof(bool)) return DbType.Boolean;
+            if (type == typeof(decimal)) return DbType.Decimal;
+            if (type == typeof(double)) return DbType.Double;
+            if (type == typeof(DateTime)) return DbType.DateTime;
+            if (value != null && type != typeof(string)) value = value.ToString();
+            return DbType.String;
+        }
+    }
+}
