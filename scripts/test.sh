@@ -3,6 +3,9 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 bash scripts/setup.sh
+run=/tmp/velnovo-test
+trap 'bash scripts/services.sh stop $run' EXIT
+bash scripts/services.sh start $run 56000
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 result=$(mktemp -d)/result.xml
 status=0

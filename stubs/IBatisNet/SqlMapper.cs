@@ -1,5 +1,6 @@
 // Stand-in for iBATIS.NET's SqlMapper: runs a named statement, binding each #Name# placeholder from the
-// parameter object (a property, a dictionary key, or the value itself for a plain int or string).
+// parameter object (a property, a dictionary key, or the value itself for a plain int or string;
+// null where the object has no such property).
 // A connection is opened per statement, so it enlists in an ambient TransactionScope.
 using System;
 using System.Collections;
@@ -135,7 +136,7 @@ namespace IBatisNet.DataMapper
             PropertyInfo property = objectType.GetProperty(key, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
             if (property == null)
             {
-                throw new ArgumentException("No property " + key + " on " + objectType.Name);
+                return null;
             }
             type = property.PropertyType;
             return property.GetValue(parameterObject, null);
@@ -154,7 +155,7 @@ namespace IBatisNet.DataMapper
             if (type == typeof(bool)) return DbType.Boolean;
             if (type == typeof(decimal)) return DbType.Decimal;
             if (type == typeof(double)) return DbType.Double;
-            if (type == typeof(DateTime)) return DbType.DateTime;
+            if (type == typeof(DateTime)) return DbType.DateTime2;
             if (value != null && type != typeof(string)) value = value.ToString();
             return DbType.String;
         }
