@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Builds everything and runs the tests under Mono; prints "N passed, N failed".
+# Builds everything, starts the services and the web app on their own ports (base 56000, see scripts/services.sh)
+# and runs the tests under Mono; prints "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")/.."
 bash scripts/setup.sh

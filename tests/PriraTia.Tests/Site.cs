@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Net;
+using System.Net.Http;
+
+namespace PriraTia.Tests
+{
+    /// <summary>
+    /// A visitor of the running web app (the "VelnoVoUrl" setting) keeping its cookies, redirects not followed.
+    /// </summary>
+    public class Site
+    {
+        private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false })
+        {
+            BaseAddress = new Uri(ConfigurationManager.AppSettings["VelnoVoUrl"])
+        };
+
+        public Page Get(string path)
+        {
+            return Send(new HttpRequestMessage(HttpMethod.Get, path));
+        }
+
+        /// <summary>Posts the form fields given as name, value, name, value...</summary>
+        public Page Post(string path, params string[] fields)
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            }
+            return Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = new FormUrlEncodedContent(form) });
+        }
+
+        public Page Send(HttpRequestMessage request)
+        {
+            HttpResponseMessage response = client.SendAsync(request).Result;
+            return new Page
+            {
+                Status = response.StatusCode,
+                Location = response.Headers.Location == null ? null : response.Headers.Location.ToString(),
+                ContentType = response.Content.Headers.ContentType == null ? null : response.Content.Headers.ContentType.MediaType,
+                Body = WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result)
+            };
+        }
+
+        public Site LogIn()
+        {
+            Post("entrar/", "email", "protected.user@backoffice.example", "password", "Admin@123");
+            return this;
+        }
+    }
+
+    public class Page
+    {
+        public HttpStatusCode Status { get; set; }
+
+        public string Location { get; set; }
+
+        public string ContentType { get; set; }
+
+        public string Body { get; set; }
+    }
+}
