@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts or stops the services of one run in the folder RUN, on ports from BASE on (127.0.0.1 only):
 #   BASE+432 PostgreSQL (a throwaway cluster with schema and seed), BASE+480 the Clube LG stand-in,
-#   BASE+80 the web app (nginx, in front of fastcgi-mono-server4 on BASE+93).
+#   BASE+490 the S3 stand-in (objects in RUN/s3), BASE+80 the web app (nginx, in front of fastcgi-mono-server4 on BASE+93).
 # The web root is 001_VelnoVo/src, whose Web.config points at base 55000; another base serves a copy
 # of it whose Web.config points at that base's services.
 #   bash scripts/services.sh start RUN BASE  |  bash scripts/services.sh stop RUN
@@ -24,6 +24,8 @@ start)
 
   nohup python3 stubs/clubelg_server.py $((base + 480)) stubs/clubelg-participants.json >"$run/clubelg.log" 2>&1 &
   echo $! >"$run/clubelg.pid"
+  nohup python3 stubs/s3_server.py $((base + 490)) "$run/s3" >"$run/s3.log" 2>&1 &
+  echo $! >"$run/s3.pid"
 
   web=$(pwd)/001_VelnoVo/src
   if [ "$base" != 55000 ]; then
@@ -55,7 +57,8 @@ http {
   }
 }
 NGINX
-  nohup fastcgi-mono-server4 --applications=/:"$web" --socket=tcp:127.0.0.1:$((base + 93)) >"$run/fastcgi.log" 2>&1 &
+  AWS_ENDPOINT_URL_S3=http://127.0.0.1:$((base + 490)) AWS_ACCESS_KEY_ID=stand-in AWS_SECRET_ACCESS_KEY=stand-in \
+    nohup fastcgi-mono-server4 --applications=/:"$web" --socket=tcp:127.0.0.1:$((base + 93)) >"$run/fastcgi.log" 2>&1 &
   echo $! >"$run/fastcgi.pid"
   nohup nginx -c "$run/nginx/nginx.conf" -p "$run/nginx" >"$run/nginx/stdout.log" 2>&1 &
   echo $! >"$run/nginx.pid"
@@ -66,7 +69,7 @@ NGINX
   ;;
 stop)
   run=$2
-  for service in nginx fastcgi clubelg; do
+  for service in nginx fastcgi clubelg s3; do
     if [ -f "$run/$service.pid" ]; then kill "$(cat "$run/$service.pid")" 2>/dev/null || true; rm -f "$run/$service.pid"; fi
   done
   if [ -d "$run/db/data" ]; then runuser -u postgres -- $pg/pg_ctl -D "$run/db/data" -m fast stop >/dev/null 2>&1 || true; fi

@@ -32,8 +32,21 @@ namespace PriraTia.Tests
             return Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = new FormUrlEncodedContent(form) });
         }
 
+        /// <summary>Posts a multipart form: one file under fileField, then the fields given as name, value...</summary>
+        public Page PostFile(string path, string fileField, byte[] file, params string[] fields)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new ByteArrayContent(file), fileField, "arquivo.png");
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.Add(new StringContent(fields[i + 1]), fields[i]);
+            }
+            return Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = form });
+        }
+
         public Page Send(HttpRequestMessage request)
         {
+            request.Headers.Referrer = request.Headers.Referrer ?? client.BaseAddress;
             HttpResponseMessage response = client.SendAsync(request).Result;
             return new Page
             {

@@ -28,7 +28,7 @@ namespace PriraTia.VelnoVo.Controllers
             searchPagameter.CurrentPage = currentPage - 1;
             searchPagameter.PageSize = pageSize;
 
-            Session[typeof(T1).Name + "SearchParameter"] = searchPagameter;
+            Session[searchPagameter.GetType().Name] = searchPagameter;
 
             var dtoList = new BOManager<T1>().GetBySearchParameter(searchPagameter, out totalCount);
 
