@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Net;
 using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace PriraTia.Tests
 {
@@ -55,6 +58,15 @@ namespace PriraTia.Tests
                 ContentType = response.Content.Headers.ContentType == null ? null : response.Content.Headers.ContentType.MediaType,
                 Body = WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result)
             };
+        }
+
+        /// <summary>Calls the mobile API with the token header (when given); a body makes it a JSON POST.</summary>
+        public JObject Api(string path, string token, object body = null)
+        {
+            var request = new HttpRequestMessage(body == null ? HttpMethod.Get : HttpMethod.Post, "api/" + path);
+            if (token != null) request.Headers.Add("token", token);
+            if (body != null) request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            return JObject.Parse(client.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
         }
 
         public Site LogIn()

@@ -113,8 +113,8 @@ namespace PriraTia.LorriNix.Business {
                     pqump.IsActive = true;
                     pqump.UserMobileId = userId;
                     pqump.ProductVideoId = productVideoId;
-                    pqump.Prize = numPrize;
                 }
+                pqump.Prize = numPrize;
                 pqump = iProductQuizUserMobilePrizeService.SaveOrUpdate(pqump, 1);
                 prize = (pqump.Prize > decimal.Zero);
                 pqump = UpdateAnswerCount(questionsOK, userMobile, video);
