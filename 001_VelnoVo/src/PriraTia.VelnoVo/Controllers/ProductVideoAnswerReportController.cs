@@ -34,7 +34,7 @@ namespace PriraTia.VelnoVo.Controllers
                 Int32 pageNumber = page ?? 1;
                 Int32 defaultPageSize = BaseSearchParameter.DefaultPageSize;
 
-                var resultss = new ReportListGoalBO().GetReportListUserMobileAnswer(new ReportSearchParameter() { CurrentPage = page.HasValue ? page.Value : 0 }, out totalResults);
+                var resultss = new ReportListGoalBO().GetReportListUserMobileAnswer(new ReportSearchParameter() { CurrentPage = page.HasValue ? page.Value - 1 : 0 }, out totalResults);
                 listModel.ModelList = Convert(resultss);
                 var onePageOfProducts = new PagedList.StaticPagedList<ReportUserMobileAnswerModel>(listModel.ModelList, pageNumber, defaultPageSize, totalResults);
 

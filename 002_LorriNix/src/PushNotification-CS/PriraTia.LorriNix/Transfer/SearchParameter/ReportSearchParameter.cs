@@ -5,5 +5,9 @@ namespace PriraTia.LorriNix.Transfer.SearchParameter
         public int? UserMobileId { get; set; }
 
         public int? VideoId { get; set; }
+
+        public int? MenuCategoryId { get; set; }
+
+        public int? PermissionId { get; set; }
     }
 }

@@ -1,0 +1,156 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using PriraTia.LorriNix.Business;
+using PriraTia.LorriNix.Enumerator;
+using PriraTia.LorriNix.Transfer;
+using Xunit;
+
+namespace PriraTia.Tests
+{
+    /// <summary>
+    /// Admin users, mobile users, answer reports and their CSV exports through the screens, logged in as the seeded admin,
+    /// on answers the test makes: user A answers both questions of a video right and wins, user B gets one wrong.
+    /// </summary>
+    public class BackOfficeReportTests
+    {
+        private readonly Site site = new Site().LogIn();
+        private readonly UserMobile userA = NewUser(), userB = NewUser();
+        private readonly ProductVideo video;
+        private readonly ProductVideoQuestion first, second;
+
+        public BackOfficeReportTests()
+        {
+            var product = new ProductBO().SaveOrUpdate(new Product { IsActive = true, Name = "Produto relatorio" });
+            video = new ProductVideoBO().SaveOrUpdate(new ProductVideo { IsActive = true, ProductId = product.Id, Title = "Video relatorio", MinCorrectAnswer = 75, Prize = 10m });
+            first = NewQuestion("Primeira pergunta");
+            second = NewQuestion("Segunda pergunta");
+            Answer(userA, first, true);
+            Answer(userA, second, true);
+            Answer(userB, first, true);
+            Answer(userB, second, false);
+            foreach (var user in new[] { userA, userB })
+            {
+                new ProductQuizUserMobilePrizeBO().SaveOrUpdate(new ProductQuizUserMobilePrize { IsActive = true, UserMobileId = user.Id, ProductVideoId = video.Id, HasWon = user == userA });
+            }
+        }
+
+        private static UserMobile NewUser()
+        {
+            string name = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            return new UserMobileBO().SaveOrUpdate(new UserMobile { IsActive = true, Name = name, Email = name + "@lojas.example", ChannelId = "CANAL-A", ParticipantId = "9" });
+        }
+
+        private ProductVideoQuestion NewQuestion(string text)
+        {
+            return new ProductVideoQuestionBO().SaveOrUpdate(new ProductVideoQuestion { IsActive = true, ProductVideoId = video.Id, Question = text, AnswerType = AnswerType.SINGLE_CHOICE });
+        }
+
+        private static void Answer(UserMobile user, ProductVideoQuestion question, bool right)
+        {
+            new ProductQuizUserMobileAnswerBO().SaveOrUpdate(new ProductQuizUserMobileAnswer
+            {
+                IsActive = true, UserMobileId = user.Id, ProductVideoId = question.ProductVideoId, ProductQuizId = question.Id,
+                ProductQuiz = question.Question, ProductQuizItem = right ? "certa" : "errada", AnswerCorrect = right, AnswerType = question.AnswerType
+            });
+        }
+
+        private static int Count(string text, string part)
+        {
+            return Regex.Matches(text, Regex.Escape(part)).Count;
+        }
+
+        [Fact]
+        public void AdminUsersAreCreatedCheckedEditedAndRemovedButNotTheProtectedOne()
+        {
+            string email = "a" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@backoffice.example";
+            Assert.Equal("/admins", site.Post("admin/", "Id", "0", "Name", "Maria", "Email", email, "Password", "Senha1", "ProfileType", "MANAGER").Location);
+            Assert.Contains("Email já existente", site.Post("admin/", "Id", "0", "Name", "Outra", "Email", email, "Password", "x", "ProfileType", "MANAGER").Body);
+            Assert.Contains("O campo 'Senha' deve ser preenchido", site.Post("admin/", "Id", "0", "Name", "Sem", "Email", "x" + email, "Password", "", "ProfileType", "MANAGER").Body);
+
+            var user = new UserBO().GetUserByEmailAndStoreId(email);
+            site.Post("admin/" + user.Id, "Id", user.Id.ToString(), "Name", "Maria Editada", "Email", email, "Password", "", "ProfileType", "MANAGER");
+            Assert.Contains("Maria Editada", site.Post("admins/", "SearchParameter.Name", "Maria Editada").Body);
+            Assert.Equal("/", new Site().Post("entrar/", "email", email, "password", "Senha1").Location);
+
+            site.Get("admin/remover/" + user.Id);
+            Assert.False(new UserBO().GetUserById(user.Id).IsActive);
+            site.Get("admin/remover/1");
+            Assert.Contains("Este usuário não pode ser removido", site.Get("admins/").Body);
+            Assert.True(new UserBO().GetUserById(1).IsActive);
+        }
+
+        [Fact]
+        public void MobileUsersAreListedExportedAndRemoved()
+        {
+            Assert.Contains(userA.Email, site.Post("usuarios/", "SearchParameter.Email", userA.Email).Body);
+            var csv = site.Get("usuarios/exportar");
+            Assert.Equal("text/csv", csv.ContentType);
+            Assert.StartsWith("Nome; Email;", csv.Body);
+            Assert.Contains(userA.Name + "; " + userA.Email + ";", csv.Body);
+
+            site.Get("usuario/" + userA.Id + "/remover");
+            Assert.DoesNotContain("<td>" + userA.Email + "</td>", site.Post("usuarios/", "SearchParameter.Email", userA.Email).Body);
+        }
+
+        [Fact]
+        public void AUsersAnswers()
+        {
+            var page = site.Get("usuario/" + userB.Id + "/relatorio").Body;
+            Assert.Contains("<td>Primeira pergunta</td>", page);
+            Assert.Contains("<td>errada</td>", page);
+        }
+
+        [Fact]
+        public void AQuestionsAnswersAndTheirExport()
+        {
+            var page = site.Get("questao/" + second.Id + "/relatorio").Body;
+            Assert.Contains(userA.Email, page);
+            Assert.Contains(userB.Email, page);
+            var csv = site.Get("ProductVideoQuestionReport/Export").Body;
+            Assert.Equal(1, Count(csv, userB.Email + "; Produto relatorio; Video relatorio; Segunda pergunta; errada; False"));
+            Assert.Equal(0, Count(csv, "Primeira pergunta"));
+        }
+
+        [Fact]
+        public void AVideosAnswersAndTheirExport()
+        {
+            var page = site.Get("video/" + video.Id + "/relatorio").Body;
+            Assert.Equal(2, Count(page, "<td>" + userA.Email + "</td>"));
+            var csv = site.Get("ProductVideoReport/Export").Body;
+            Assert.Equal(2, Count(csv, userA.Email));
+            Assert.Equal(2, Count(csv, userB.Email));
+        }
+
+        [Fact]
+        public void AllAnswersAndTheirExport()
+        {
+            Assert.Contains("<th>Pergunta</th>", site.Get("respostas/relatorio").Body);
+            var csv = site.Get("ProductVideoAnswerReport/Export").Body;
+            Assert.Equal(1, Count(csv, userB.Email + "; Produto relatorio; Video relatorio; Segunda pergunta; errada; N"));
+        }
+
+        [Fact]
+        public void TheGoalReportCountsWinsLossesAndPrizes()
+        {
+            var page = site.Post("relatorio", "SearchParameter.VideoId", video.Id.ToString()).Body;
+            Assert.Contains("<tr><td>2</td><td>1</td><td>1</td><td>10.00</td></tr>", page);
+        }
+
+        [Fact]
+        public void TheUserReportCountsRightAndWrongAnswersAndThePrize()
+        {
+            var page = Regex.Replace(site.Post("relatorio/respostas", "SearchParameter.VideoId", video.Id.ToString()).Body, @"\s+", "");
+            Assert.Contains("<td>" + userA.Email + "</td><td>Videorelatorio</td><td>2</td><td>0</td><td>Sim</td>", page);
+            Assert.Contains("<td>" + userB.Email + "</td><td>Videorelatorio</td><td>1</td><td>1</td><td>Não</td>", page);
+        }
+
+        [Fact]
+        public void OneUsersAnswersToOneVideo()
+        {
+            var page = site.Get("relatorio/" + userB.Id + "/detalhe/" + video.Id).Body;
+            Assert.Equal(2, Count(page, "<td>" + userB.Email + "</td>"));
+            Assert.Equal(0, Count(page, userA.Email));
+        }
+    }
+}
