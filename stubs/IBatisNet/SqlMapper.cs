@@ -33,52 +33,38 @@ namespace IBatisNet.DataMapper
 
         public object Insert(string statementName, object parameterObject)
         {
-            DynamicParameters parameters;
-            string sql = Bind(statementName, parameterObject, out parameters);
-            using (var connection = new NpgsqlConnection(connectionString))
-            {
-                object id = connection.ExecuteScalar(sql, parameters);
-                return id == null || id is DBNull ? null : (object)Convert.ToInt32(id);
-            }
+            object id = Run(statementName, parameterObject, (connection, sql, parameters) => connection.ExecuteScalar(sql, parameters));
+            return id == null || id is DBNull ? null : (object)Convert.ToInt32(id);
         }
 
         public int Update(string statementName, object parameterObject)
         {
-            return Execute(statementName, parameterObject);
+            return Run(statementName, parameterObject, (connection, sql, parameters) => connection.Execute(sql, parameters));
         }
 
         public int Delete(string statementName, object parameterObject)
         {
-            return Execute(statementName, parameterObject);
+            return Update(statementName, parameterObject);
         }
 
         public T QueryForObject<T>(string statementName, object parameterObject)
         {
-            DynamicParameters parameters;
-            string sql = Bind(statementName, parameterObject, out parameters);
-            using (var connection = new NpgsqlConnection(connectionString))
-            {
-                return connection.QueryFirstOrDefault<T>(sql, parameters);
-            }
+            return Run(statementName, parameterObject, (connection, sql, parameters) => connection.QueryFirstOrDefault<T>(sql, parameters));
         }
 
         public IList<T> QueryForList<T>(string statementName, object parameterObject)
         {
-            DynamicParameters parameters;
-            string sql = Bind(statementName, parameterObject, out parameters);
-            using (var connection = new NpgsqlConnection(connectionString))
-            {
-                return connection.Query<T>(sql, parameters).ToList();
-            }
+            return Run(statementName, parameterObject, (connection, sql, parameters) => (IList<T>)connection.Query<T>(sql, parameters).ToList());
         }
 
-        private int Execute(string statementName, object parameterObject)
+        /// <summary>Binds the named statement and runs it on a connection of its own.</summary>
+        private TResult Run<TResult>(string statementName, object parameterObject, Func<NpgsqlConnection, string, DynamicParameters, TResult> run)
         {
             DynamicParameters parameters;
             string sql = Bind(statementName, parameterObject, out parameters);
             using (var connection = new NpgsqlConnection(connectionString))
             {
-                return connection.Execute(sql, parameters);
+                return run(connection, sql, parameters);
             }
         }
 

@@ -18,11 +18,6 @@ namespace PriraTia.Tests
     {
         private readonly Site site = new Site().LogIn();
 
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
         private static Product FindProduct(string name)
         {
             int total;
@@ -31,7 +26,7 @@ namespace PriraTia.Tests
 
         private Product NewProduct(params string[] channels)
         {
-            string name = Unique("Produto ");
+            string name = DataLayerTests.Unique("Produto ");
             var fields = new[] { "Id", "0", "IsActive", "true", "Name", name, "FatherMenuCategoryId", "0" }
                 .Concat(channels.SelectMany(x => new[] { "ProductPermissionList[]", x })).ToArray();
             Assert.Equal("/produtos", site.Post("produto", fields).Location);
@@ -41,7 +36,7 @@ namespace PriraTia.Tests
         [Fact]
         public void ACategoryIsCreatedWithItsPhotoFoundEditedAndRemoved()
         {
-            string name = Unique("Categoria ");
+            string name = DataLayerTests.Unique("Categoria ");
             byte[] photo = Encoding.ASCII.GetBytes("foto " + name);
             var saved = site.PostFile("categoria", "contentFile", photo, "Id", "0", "IsActive", "true", "Name", name, "Description", "TVs", "FatherMenuCategoryId", "0");
             Assert.Equal("/categorias", saved.Location);
@@ -70,7 +65,7 @@ namespace PriraTia.Tests
         public void AVideoByYoutubeUrlAndAQuizQuestionWithFourItemsOneRight()
         {
             var product = NewProduct();
-            string title = Unique("Video ");
+            string title = DataLayerTests.Unique("Video ");
             Assert.Equal("/produto/" + product.Id + "/videos", site.Post("produto/" + product.Id + "/video", "Id", "0", "IsActive", "true", "Title", title,
                 "Prize", "10", "MinCorrectAnswer", "50", "AudioType", "DUBBED", "VideoSourceType", "YOUTUBE", "YoutubeURL", "https://youtu.be/x1").Location);
             Assert.Contains(title, site.Get("produto/" + product.Id + "/videos").Body);
@@ -103,7 +98,7 @@ namespace PriraTia.Tests
         [Fact]
         public void AChannelIdIsUniqueAndRemovingAPermissionRemovesItsProductPermissions()
         {
-            string channel = Unique("CANAL-");
+            string channel = DataLayerTests.Unique("CANAL-");
             Assert.Equal("/permissoes", site.Post("permissao", "Id", "0", "IsActive", "true", "ChannelId", channel, "Description", "um").Location);
             var refused = site.Post("permissao", "Id", "0", "IsActive", "true", "ChannelId", channel, "Description", "dois");
             Assert.Equal(HttpStatusCode.OK, refused.Status);

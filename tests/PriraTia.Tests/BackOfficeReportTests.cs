@@ -25,10 +25,10 @@ namespace PriraTia.Tests
             video = new ProductVideoBO().SaveOrUpdate(new ProductVideo { IsActive = true, ProductId = product.Id, Title = "Video relatorio", MinCorrectAnswer = 75, Prize = 10m });
             first = NewQuestion("Primeira pergunta");
             second = NewQuestion("Segunda pergunta");
-            Answer(userA, first, true);
-            Answer(userA, second, true);
-            Answer(userB, first, true);
-            Answer(userB, second, false);
+            DataLayerTests.Answer(userA, first, true);
+            DataLayerTests.Answer(userA, second, true);
+            DataLayerTests.Answer(userB, first, true);
+            DataLayerTests.Answer(userB, second, false);
             foreach (var user in new[] { userA, userB })
             {
                 new ProductQuizUserMobilePrizeBO().SaveOrUpdate(new ProductQuizUserMobilePrize { IsActive = true, UserMobileId = user.Id, ProductVideoId = video.Id, HasWon = user == userA });
@@ -37,22 +37,13 @@ namespace PriraTia.Tests
 
         private static UserMobile NewUser()
         {
-            string name = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            string name = DataLayerTests.Unique("u");
             return new UserMobileBO().SaveOrUpdate(new UserMobile { IsActive = true, Name = name, Email = name + "@lojas.example", ChannelId = "CANAL-A", ParticipantId = "9" });
         }
 
         private ProductVideoQuestion NewQuestion(string text)
         {
             return new ProductVideoQuestionBO().SaveOrUpdate(new ProductVideoQuestion { IsActive = true, ProductVideoId = video.Id, Question = text, AnswerType = AnswerType.SINGLE_CHOICE });
-        }
-
-        private static void Answer(UserMobile user, ProductVideoQuestion question, bool right)
-        {
-            new ProductQuizUserMobileAnswerBO().SaveOrUpdate(new ProductQuizUserMobileAnswer
-            {
-                IsActive = true, UserMobileId = user.Id, ProductVideoId = question.ProductVideoId, ProductQuizId = question.Id,
-                ProductQuiz = question.Question, ProductQuizItem = right ? "certa" : "errada", AnswerCorrect = right, AnswerType = question.AnswerType
-            });
         }
 
         private static int Count(string text, string part)

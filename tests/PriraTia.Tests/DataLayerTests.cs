@@ -14,7 +14,7 @@ namespace PriraTia.Tests
     /// </summary>
     public class DataLayerTests
     {
-        private static string Unique(string prefix)
+        internal static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
         }
@@ -38,7 +38,7 @@ namespace PriraTia.Tests
             return new ProductVideoQuestionBO().SaveOrUpdate(new ProductVideoQuestion { IsActive = true, ProductVideoId = video.Id, Question = "Qual?", AnswerType = AnswerType.SINGLE_CHOICE });
         }
 
-        private static void Answer(UserMobile user, ProductVideoQuestion question, bool right)
+        internal static void Answer(UserMobile user, ProductVideoQuestion question, bool right)
         {
             new ProductQuizUserMobileAnswerBO().SaveOrUpdate(new ProductQuizUserMobileAnswer
             {

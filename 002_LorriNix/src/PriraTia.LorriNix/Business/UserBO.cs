@@ -17,17 +17,7 @@ namespace PriraTia.LorriNix.Business {
             LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         public User GetUserById(int id) {
-            _log.Info("Begin Method");
-            User result;
-            try {
-                var dao = new UserDAO();
-                result = dao.SelectById(id);
-            } catch (PersistenceException e) {
-                throw new BusinessException(e);
-            }
-
-            _log.Info("End Method");
-            return result;
+            return GetById(id);
         }
 
         public User GetUserByEmailAndStoreId(string email) {

@@ -17,17 +17,7 @@ namespace PriraTia.LorriNix.Business {
             LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         public UserMobile GetUserById(int id) {
-            _log.Info("Begin Method");
-            UserMobile result;
-            try {
-                var dao = new UserMobileDAO();
-                result = dao.SelectById(id);
-            } catch (PersistenceException e) {
-                throw new BusinessException(e);
-            }
-
-            _log.Info("End Method");
-            return result;
+            return GetById(id);
         }
 
         public UserMobile GetUserByEmail(string email) {

@@ -19,12 +19,12 @@ namespace PriraTia.VelnoVo.Areas.HelpPage.Controllers
         public ActionResult Api(string apiId)
         {
             var configuration = GlobalConfiguration.Configuration;
-            var apiDescription = configuration.Services.GetApiExplorer().ApiDescriptions
-                .FirstOrDefault(x => string.Equals(x.GetFriendlyId(), apiId, StringComparison.OrdinalIgnoreCase));
+            var apiDescriptions = configuration.Services.GetApiExplorer().ApiDescriptions;
+            var apiDescription = apiDescriptions.FirstOrDefault(x => string.Equals(x.GetFriendlyId(), apiId, StringComparison.OrdinalIgnoreCase));
 
             if (apiDescription == null)
             {
-                return View("Index", configuration.Services.GetApiExplorer().ApiDescriptions);
+                return View("Index", apiDescriptions);
             }
 
             return View(new HelpPageApiModel { ApiDescription = apiDescription, SampleRequests = configuration.GetSamplesByMediaType() });
