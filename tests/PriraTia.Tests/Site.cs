@@ -7,6 +7,10 @@ using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
+// The tests share one running app and database, whose TransactionScopes are serializable: PostgreSQL refuses
+// one of two overlapping ones (40001), so the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PriraTia.Tests
 {
     /// <summary>
