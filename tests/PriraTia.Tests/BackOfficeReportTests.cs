@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using PriraTia.LorriNix.Business;
-using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Transfer;
 using Xunit;
 
@@ -15,7 +14,7 @@ namespace PriraTia.Tests
     public class BackOfficeReportTests
     {
         private readonly Site site = new Site().LogIn();
-        private readonly UserMobile userA = NewUser(), userB = NewUser();
+        private readonly UserMobile userA = DataLayerTests.NewUserMobile("9"), userB = DataLayerTests.NewUserMobile("9");
         private readonly ProductVideo video;
         private readonly ProductVideoQuestion first, second;
 
@@ -23,8 +22,8 @@ namespace PriraTia.Tests
         {
             var product = new ProductBO().SaveOrUpdate(new Product { IsActive = true, Name = "Produto relatorio" });
             video = new ProductVideoBO().SaveOrUpdate(new ProductVideo { IsActive = true, ProductId = product.Id, Title = "Video relatorio", MinCorrectAnswer = 75, Prize = 10m });
-            first = NewQuestion("Primeira pergunta");
-            second = NewQuestion("Segunda pergunta");
+            first = DataLayerTests.NewQuestion(video, "Primeira pergunta");
+            second = DataLayerTests.NewQuestion(video, "Segunda pergunta");
             DataLayerTests.Answer(userA, first, true);
             DataLayerTests.Answer(userA, second, true);
             DataLayerTests.Answer(userB, first, true);
@@ -33,17 +32,6 @@ namespace PriraTia.Tests
             {
                 new ProductQuizUserMobilePrizeBO().SaveOrUpdate(new ProductQuizUserMobilePrize { IsActive = true, UserMobileId = user.Id, ProductVideoId = video.Id, HasWon = user == userA });
             }
-        }
-
-        private static UserMobile NewUser()
-        {
-            string name = DataLayerTests.Unique("u");
-            return new UserMobileBO().SaveOrUpdate(new UserMobile { IsActive = true, Name = name, Email = name + "@lojas.example", ChannelId = "CANAL-A", ParticipantId = "9" });
-        }
-
-        private ProductVideoQuestion NewQuestion(string text)
-        {
-            return new ProductVideoQuestionBO().SaveOrUpdate(new ProductVideoQuestion { IsActive = true, ProductVideoId = video.Id, Question = text, AnswerType = AnswerType.SINGLE_CHOICE });
         }
 
         private static int Count(string text, string part)

@@ -19,7 +19,7 @@ namespace PriraTia.Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
         }
 
-        private static UserMobile NewUserMobile(string participantId)
+        internal static UserMobile NewUserMobile(string participantId)
         {
             return new UserMobileBO().SaveOrUpdate(new UserMobile
             {
@@ -33,9 +33,9 @@ namespace PriraTia.Tests
             return new ProductVideoBO().SaveOrUpdate(new ProductVideo { IsActive = true, ProductId = productId, Title = Unique("v"), MinCorrectAnswer = minCorrectAnswer, Prize = prize });
         }
 
-        private static ProductVideoQuestion NewQuestion(ProductVideo video)
+        internal static ProductVideoQuestion NewQuestion(ProductVideo video, string text = "Qual?")
         {
-            return new ProductVideoQuestionBO().SaveOrUpdate(new ProductVideoQuestion { IsActive = true, ProductVideoId = video.Id, Question = "Qual?", AnswerType = AnswerType.SINGLE_CHOICE });
+            return new ProductVideoQuestionBO().SaveOrUpdate(new ProductVideoQuestion { IsActive = true, ProductVideoId = video.Id, Question = text, AnswerType = AnswerType.SINGLE_CHOICE });
         }
 
         internal static void Answer(UserMobile user, ProductVideoQuestion question, bool right)
