@@ -9,6 +9,7 @@ using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.LorriNix.Util;
 using PriraTia.VelnoVo.Models;
 
 namespace PriraTia.VelnoVo.Controllers
@@ -66,8 +67,7 @@ namespace PriraTia.VelnoVo.Controllers
                     item.QuizTitle, item.UserMobileAnswer, item.IsAnswerCorrect, item.DtAnswer));
             }
 
-            byte[] sq = Encoding.GetEncoding("ISO-8859-8").GetBytes(csv.ToString());
-            csv = new StringBuilder(Encoding.UTF8.GetString(sq));
+            csv = new StringBuilder(TextHelper.RemoveAccents(csv.ToString()));
 
             return File(new UTF8Encoding().GetBytes(csv.ToString()), "text/csv", "relatorio-respostas-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv");
         }

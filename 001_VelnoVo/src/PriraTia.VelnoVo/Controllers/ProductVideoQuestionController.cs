@@ -3,6 +3,7 @@ using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.LorriNix.Util;
 using PriraTia.VelnoVo.Models;
 using PagedList;
 using System;
@@ -258,6 +259,7 @@ namespace PriraTia.VelnoVo.Controllers
 
             var searchParameter = (ProductVideoQuestionCategorySearchParameter)Session["ProductVideoQuestionCategorySearchParameter"];
             searchParameter.PageSize = 10000000;
+            searchParameter.CurrentPage = 0;
 
             int totalRecord = 0;
             foreach (var item in new ProductQuizUserMobileAnswerBO().GetBySearchParameter(searchParameter, out totalRecord))
@@ -277,8 +279,7 @@ namespace PriraTia.VelnoVo.Controllers
                     item.DtInsert.ToString("dd/MM/yyyy HH:mm")));
             }
 
-            byte[] encodedDataAsBytes = System.Text.Encoding.GetEncoding("ISO-8859-8").GetBytes(builder.ToString());
-            builder = new StringBuilder(System.Text.Encoding.UTF8.GetString(encodedDataAsBytes));
+            builder = new StringBuilder(TextHelper.RemoveAccents(builder.ToString()));
 
             return File(new UTF8Encoding().GetBytes(builder.ToString()), "text/csv", ("relatorio-respostas-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv"));
         }

@@ -10,6 +10,7 @@ using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.LorriNix.Util;
 using PriraTia.VelnoVo.Models;
 
 namespace PriraTia.VelnoVo.Controllers
@@ -83,6 +84,7 @@ namespace PriraTia.VelnoVo.Controllers
 
             ProductQuizUserMobileAnswerSearchParameter searchParameter = (ProductQuizUserMobileAnswerSearchParameter)Session["ProductQuizUserMobileAnswerSearchParameter"];
             searchParameter.PageSize = 10000000;
+            searchParameter.CurrentPage = 0;
             int totalCount = 0;
 
             var productPositiveIntencoes = new ProductQuizUserMobileAnswerBO();
@@ -107,8 +109,7 @@ namespace PriraTia.VelnoVo.Controllers
                 );
             }
 
-            var bytes = Encoding.GetEncoding("ISO-8859-8").GetBytes(strBuilder.ToString());
-            strBuilder = new StringBuilder(Encoding.UTF8.GetString(bytes));
+            strBuilder = new StringBuilder(TextHelper.RemoveAccents(strBuilder.ToString()));
             return File(new UTF8Encoding().GetBytes(strBuilder.ToString()), "text/csv", "relatorio-respostas-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv");
 
         }

@@ -21,6 +21,7 @@ namespace PriraTia.VelnoVo.Controllers
         {
             var listModel = new ReportListUserMobileListModel();
             listModel = listModel.Initialize((ReportSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
+            listModel.SearchParameter.MenuCategoryId = categoryId;
 
             try
             {

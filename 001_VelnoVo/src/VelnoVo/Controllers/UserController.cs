@@ -83,7 +83,7 @@ namespace PriraTia.VelnoVo.Controllers
 
                 if (IsFormValid(user))
                 {
-                    user.Password = !string.IsNullOrEmpty(user.Password) ? SecurityManager.CalculateMD5Hash(user.Password) : new UserBO().GetUserByEmailAndStoreId(user.Email).Password;
+                    user.Password = !string.IsNullOrEmpty(user.Password) ? SecurityManager.CalculateMD5Hash(user.Password) : new UserBO().GetUserById(user.Id).Password;
 
                     var bo = new UserBO();
                     user.IsActive = true;

@@ -2,6 +2,7 @@ using PriraTia.LorriNix.Enumerator;
 using PriraTia.LorriNix.Exception;
 using PriraTia.LorriNix.Transfer;
 using PriraTia.LorriNix.Transfer.SearchParameter;
+using PriraTia.LorriNix.Util;
 using PriraTia.VelnoVo.Models;
 using System;
 using System.Text;
@@ -67,9 +68,7 @@ namespace PriraTia.VelnoVo.Controllers
                     item.VideoPerc));
             }
 
-            byte[] bytes = Encoding.GetEncoding("ISO-8859-8").GetBytes(txt.ToString());
-
-            txt = new StringBuilder(Encoding.UTF8.GetString(bytes));
+            txt = new StringBuilder(TextHelper.RemoveAccents(txt.ToString()));
 
             return File(new UTF8Encoding().GetBytes(txt.ToString()), "text/csv", "relatorio-usuarios-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv");
         }

@@ -29,6 +29,7 @@ namespace PriraTia.VelnoVo.Controllers
             searchPagameter.PageSize = pageSize;
 
             Session[searchPagameter.GetType().Name] = searchPagameter;
+            Session[GetSearchParameterName()] = searchPagameter;
 
             var dtoList = new BOManager<T1>().GetBySearchParameter(searchPagameter, out totalCount);
 
@@ -114,9 +115,7 @@ namespace PriraTia.VelnoVo.Controllers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetSearchParameterName()
         {
-            var st = new StackTrace();
-
-            var name = this.GetType().Name + st.GetFrame(1).GetMethod().Name + "SearchParameter";
+            var name = this.GetType().Name + "SearchParameter";
 
             return name;
         }

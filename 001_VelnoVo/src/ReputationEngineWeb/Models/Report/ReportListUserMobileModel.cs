@@ -26,7 +26,7 @@ namespace PriraTia.VelnoVo.Models
             this.AnswerWrongCount = entity.AnswerWrongCount;
             this.VideoTitle = entity.VideoTitle;
             this.VideoId = entity.VideoId;
-            this.IsWinPrize = entity.VideoMinToWinAnswerPercentage >= entity.VideoMinToWinPercentage ? "Sim" : "Não";
+            this.IsWinPrize = entity.VideoMinToWinAnswerPercentage > entity.VideoMinToWinPercentage ? "Sim" : "Não";
 
             return this;
         }
