@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using PriraTia.LorriNix.Business;
 using PriraTia.LorriNix.Enumerator;
@@ -100,7 +101,12 @@ namespace PriraTia.Tests
         {
             var data = catalog.Value;
             string ana = Token("sessao-ana");
-            Assert.Contains(data.Category.Id, Ids(site.Api("menucategory/getMenuTree", ana)["ReturnData"]));
+            int father = 0;
+            var levels = new[] { "D1", "D2", "D3" }.Select(name => father = new MenuCategoryBO().SaveOrUpdate(new MenuCategory { IsActive = true, Name = name, FatherMenuCategoryId = father }).Id).ToArray();
+            NewProduct(father, false, "CANAL-A");
+            var tree = Ids(site.Api("menucategory/getMenuTree", ana)["ReturnData"]);
+            Assert.Contains(data.Category.Id, tree);
+            Assert.Empty(levels.Except(tree));
             var featured = site.Api("menucategory/featuredList", ana)["ReturnData"].Single(x => (int)x["MenuCategory"]["Id"] == data.Category.Id);
             Assert.Equal(1, (int)featured["ProductCount"]);
 
@@ -132,35 +138,42 @@ namespace PriraTia.Tests
         }
 
         [Fact]
-        public void AWinningSetOfAnswersCreditsClubeLGOnceAndALosingOneNothing()
+        public void AnswersSentAtOnceAllSucceedAWinningSetCreditsClubeLGOnceAndALosingOneNothing()
         {
             var video = NewVideo(0, 3, 50);
             var first = NewQuestion(video, AnswerType.SINGLE_CHOICE);
             var second = NewQuestion(video, AnswerType.MULTIPLE_CHOICE);
-            var ana = Authenticate("sessao-ana")["ReturnData"];
+            var users = new[] { "sessao-ana", "sessao-carla", "sessao-bruno", "sessao-davi" }.Select(x => Authenticate(x)["ReturnData"]).ToArray();
+            var ana = users[0];
+            var carla = users[1];
 
-            var answered = site.Api("quiz/answer", (string)ana["Token"], new { AnswerId = Item(first, true) });
-            Assert.Equal("returned successfully", (string)answered["ResultStatusMessage"]);
-            Assert.True((bool)answered["ReturnData"]["AnswerCorrect"]);
+            var answered = new JObject[users.Length];
+            Parallel.For(0, users.Length, i => answered[i] = site.Api("quiz/answer", (string)users[i]["Token"], new { AnswerId = Item(first, true) }));
+            Assert.All(answered, x => Assert.Equal("returned successfully", (string)x["ResultStatusMessage"]));
+            Assert.True((bool)answered[0]["ReturnData"]["AnswerCorrect"]);
             site.Api("quiz/answer", (string)ana["Token"], new { AnswerId = Item(second, true) });
             var repeated = site.Api("quiz/answer", (string)ana["Token"], new { AnswerId = Item(second, false) });
             Assert.Equal("Answer already answered", (string)repeated["ResultStatusMessage"]);
+            Assert.Equal((decimal)ana["TotalPrize"] + 10m, (decimal)site.Api("usermobile/getTotalPrize", (string)ana["Token"])["ReturnData"]);
             Assert.Equal((decimal)ana["TotalPrize"] + 10m, (decimal)Authenticate("sessao-ana")["ReturnData"]["TotalPrize"]);
             Assert.Equal(10m, new ProductQuizUserMobilePrizeBO().GetByUserMobileIdAndVideoId((int)ana["Id"], video.Id).Prize);
 
-            var carla = Authenticate("sessao-carla")["ReturnData"];
-            site.Api("quiz/answer", (string)carla["Token"], new { AnswerId = Item(first, true) });
             Assert.False((bool)site.Api("quiz/answer", (string)carla["Token"], new { AnswerId = Item(second, false) })["ReturnData"]["AnswerCorrect"]);
             Assert.Equal((decimal)carla["TotalPrize"], (decimal)Authenticate("sessao-carla")["ReturnData"]["TotalPrize"]);
         }
 
         [Fact]
-        public void AnOpenAnswerIsStored()
+        public void AnOpenAnswerIsStoredAndDoesNotTurnAWrongAnswerIntoAPrize()
         {
-            var question = NewQuestion(NewVideo(0, 4, 50), AnswerType.TEXT);
-            var answer = site.Api("quiz/openAnswer", Token("sessao-fabio"), new { QuestionId = question.Id, OpenAnswer = "Resposta livre" });
+            var video = NewVideo(0, 4, 50);
+            var graded = NewQuestion(video, AnswerType.SINGLE_CHOICE);
+            var question = NewQuestion(video, AnswerType.TEXT);
+            var fabio = Authenticate("sessao-fabio")["ReturnData"];
+            site.Api("quiz/answer", (string)fabio["Token"], new { AnswerId = Item(graded, false) });
+            var answer = site.Api("quiz/openAnswer", (string)fabio["Token"], new { QuestionId = question.Id, OpenAnswer = "Resposta livre" });
             Assert.Equal("SUCCESS", (string)answer["ResultStatus"]);
             Assert.Equal("Resposta livre", new ProductQuizUserMobileAnswerBO().GetByQuestionId(question.Id).Single().ProductQuizItem);
+            Assert.Equal(0m, new ProductQuizUserMobilePrizeBO().GetByUserMobileIdAndVideoId((int)fabio["Id"], video.Id).Prize);
         }
 
         [Fact]

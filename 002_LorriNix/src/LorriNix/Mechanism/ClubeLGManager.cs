@@ -44,6 +44,9 @@ namespace PriraTia.LorriNix.Mechanism
                 client.UploadString(Url("points"), JsonConvert.SerializeObject(new { userMobile.ParticipantId, Points = video.Prize, Description = video.Title }));
             }
 
+            userMobile.TotalPrize += video.Prize;
+            new UserMobileBO().SaveOrUpdate(userMobile, 1);
+
             prize.WasIntegrated = true;
             prize.HasWon = true;
             new ProductQuizUserMobilePrizeBO().SaveOrUpdate(prize, 1);

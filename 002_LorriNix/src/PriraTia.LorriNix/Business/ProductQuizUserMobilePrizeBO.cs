@@ -91,7 +91,8 @@ namespace PriraTia.LorriNix.Business {
 
                 var numberOfAnswersOk = 
                     (questionsOK != null && questionsOK.Count > 0) ?
-                    questionsOK.Where(x => x.AnswerCorrect == true).Count() : 0;
+                    questionsOK.Where(x => x.AnswerCorrect == true
+                        && (x.AnswerType == AnswerType.MULTIPLE_CHOICE || x.AnswerType == AnswerType.SINGLE_CHOICE)).Count() : 0;
                 var numberOfMultipleChoice =
                     (questions != null && questions.Count > 0) ?
                     questions.Where(x =>

@@ -109,7 +109,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                     ProductVideoQuestion productVideoQuestion = productVideoQuestionBO.GetById(productVideoQuestionItem.ProductVideoQuestionId);
                     if (productVideoQuestion != null)
                     {
-                        using (TransactionScope scope = new TransactionScope())
+                        using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions { IsolationLevel = IsolationLevel.ReadCommitted }))
                         {
                             ProductQuizUserMobileAnswerBO productQuizUserMobileAnswerBO = new ProductQuizUserMobileAnswerBO();
                             if (productQuizUserMobileAnswerBO.WasNotAnsweredYet(authUser.Id, productVideoQuestion.Id))
