@@ -9,7 +9,6 @@ using PriraTia.VelnoVo.Models;
 using PagedList;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -112,7 +111,6 @@ namespace PriraTia.VelnoVo.Controllers
             return contentFile == null ? photoPath : S3StorageManager.StoreStream(contentFile.InputStream, basePath, contentFile.FileName);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetSearchParameterName()
         {
             var name = this.GetType().Name + "SearchParameter";

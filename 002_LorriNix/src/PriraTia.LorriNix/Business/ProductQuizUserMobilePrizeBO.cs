@@ -89,15 +89,15 @@ namespace PriraTia.LorriNix.Business {
                 var iProductVideoService = new ProductVideoBO();
                 ProductVideo video = iProductVideoService.GetById(productVideoId);
 
+                System.Func<AnswerType, bool> isGraded = type =>
+                        type == AnswerType.MULTIPLE_CHOICE
+                    || type == AnswerType.SINGLE_CHOICE;
                 var numberOfAnswersOk = 
                     (questionsOK != null && questionsOK.Count > 0) ?
-                    questionsOK.Where(x => x.AnswerCorrect == true
-                        && (x.AnswerType == AnswerType.MULTIPLE_CHOICE || x.AnswerType == AnswerType.SINGLE_CHOICE)).Count() : 0;
+                    questionsOK.Where(x => x.AnswerCorrect == true && isGraded(x.AnswerType)).Count() : 0;
                 var numberOfMultipleChoice =
                     (questions != null && questions.Count > 0) ?
-                    questions.Where(x =>
-                        x.AnswerType == AnswerType.MULTIPLE_CHOICE
-                    || x.AnswerType == AnswerType.SINGLE_CHOICE).Count() : 0;
+                    questions.Where(x => isGraded(x.AnswerType)).Count() : 0;
                 var minCorrectAnswer = (video.MinCorrectAnswer.HasValue) ? video.MinCorrectAnswer.Value : 0;
 
                 var prizeValue = (numberOfMultipleChoice > 0) ?
