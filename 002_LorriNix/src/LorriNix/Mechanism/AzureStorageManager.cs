@@ -53,6 +53,7 @@ namespace PriraTia.LorriNix.Mechanism
 				RequestResult result = ex.RequestInformation;
 				string code = result.ExtendedErrorInformation.ErrorCode;
 				System.Net.HttpStatusCode code2 = (System.Net.HttpStatusCode)result.HttpStatusCode;
+				throw;
 			}
 			return containerName + "/" + fileName;
 		}
@@ -137,11 +138,15 @@ namespace PriraTia.LorriNix.Mechanism
 
 					if (item.Uri.AbsoluteUri.Contains(directoryName))
 					{
-						foreach (IListBlobItem iItem in ((CloudBlobDirectory)item).ListBlobs(false))
+						foreach (IListBlobItem iItem in ((CloudBlobDirectory)item).ListBlobs(true))
 						{
-							((CloudBlockBlob)iItem).DeleteIfExists();
+							((CloudBlob)iItem).DeleteIfExists();
 						}
 					}
+				}
+				else
+				{
+					((CloudBlob)item).DeleteIfExists();
 				}
 			}
 

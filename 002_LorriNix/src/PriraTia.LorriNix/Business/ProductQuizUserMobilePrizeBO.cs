@@ -61,7 +61,7 @@ namespace PriraTia.LorriNix.Business {
                 IList<ProductQuizUserMobilePrize> answersWithView = GetByUserMobileIdAndProductId(userMobileId, productId);
                 IList<ProductVideo> videos;
                 if (answersWithView != null && answersWithView.Count > 0) {
-                    answersWithView = answersWithView.Where(x => x.WasView == null || x.WasView == true).ToList();
+                    answersWithView = answersWithView.Where(x => x.WasView == true).ToList();
                 }
                 var service = new ProductVideoBO();
                 videos = service.GetByProductId(productId);

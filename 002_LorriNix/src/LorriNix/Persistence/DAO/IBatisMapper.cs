@@ -11,21 +11,26 @@ namespace PriraTia.LorriNix.Persistence.DAO
     {
         private static ISqlMapper mapperCache = null;
 
+        private static readonly object mapperLock = new object();
+
         private IBatisMapper() { }
 
         public static ISqlMapper GetMapper()
         {
             string resource = "PriraTia.LorriNix.Configuration.IBatis.SqlMap.config";
 
-            if (mapperCache == null)
+            lock (mapperLock)
             {
-                DomSqlMapBuilder builder = new DomSqlMapBuilder();
-                Stream stream = null;
+                if (mapperCache == null)
+                {
+                    DomSqlMapBuilder builder = new DomSqlMapBuilder();
 
-                stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource);
-
-                mapperCache = builder.Configure(stream);
-                mapperCache.SessionStore = new HybridWebThreadSessionStore(mapperCache.Id);
+                    using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource))
+                    {
+                        mapperCache = builder.Configure(stream);
+                    }
+                    mapperCache.SessionStore = new HybridWebThreadSessionStore(mapperCache.Id);
+                }
             }
 
             return mapperCache;

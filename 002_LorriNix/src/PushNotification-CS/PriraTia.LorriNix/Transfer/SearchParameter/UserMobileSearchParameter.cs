@@ -10,7 +10,7 @@ namespace PriraTia.LorriNix.Transfer.SearchParameter
 
         public int? NetworkId { get; set; }
 
-        public int? NetworkName { get; set; }
+        public string NetworkName { get; set; }
 
         public int? ChannelId { get; set; }
 
