@@ -30,6 +30,11 @@ namespace PriraTia.Tests
         {
             var site = new Site();
             Assert.Equal("/entrar", site.Get("admins/").Location);
+            foreach (var path in new[] { "admin/remover/1", "usuario/1/remover", "categoria/1/remover", "produto/1/remover", "produto/1/video/1/remover", "video/1/quiz/1/remover", "slider/1/remover", "permissao/1/remover" })
+            {
+                Assert.Equal("/entrar", site.Get(path).Location);
+                Assert.Equal("/entrar", site.Post(path).Location);
+            }
             Assert.Contains("Favor realizar login novamente", site.Get("entrar/").Body);
         }
 

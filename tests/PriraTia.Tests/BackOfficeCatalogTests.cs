@@ -59,6 +59,9 @@ namespace PriraTia.Tests
         {
             var product = NewProduct("CANAL-A", "CANAL-B");
             Assert.Equal(new[] { "CANAL-A", "CANAL-B" }, new ProductPermissionBO().GetByProductId(product.Id).Select(x => x.ChannelId));
+
+            site.Post("produto/" + product.Id, "Id", product.Id.ToString(), "IsActive", "true", "Name", product.Name, "FatherMenuCategoryId", "0");
+            Assert.Empty(new ProductPermissionBO().GetByProductId(product.Id));
         }
 
         [Fact]

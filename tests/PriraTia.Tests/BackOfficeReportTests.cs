@@ -60,6 +60,7 @@ namespace PriraTia.Tests
             site.Post("admin/" + user.Id, "Id", user.Id.ToString(), "Name", "Maria Editada", "Email", "b" + email, "Password", "", "ProfileType", "MANAGER");
             Assert.Contains("Maria Editada", site.Post("admins/", "SearchParameter.Name", "Maria Editada").Body);
             Assert.Equal("/", new Site().Post("entrar/", "email", "b" + email, "password", "Senha1").Location);
+            Assert.Contains("Email já existente", site.Post("admin/" + user.Id, "Id", user.Id.ToString(), "Name", "Maria", "Email", "protected.user@backoffice.example", "Password", "", "ProfileType", "MANAGER").Body);
 
             site.Get("admin/remover/" + user.Id);
             Assert.False(new UserBO().GetUserById(user.Id).IsActive);
@@ -125,6 +126,9 @@ namespace PriraTia.Tests
             Assert.Equal(13, Count(csv, "; Video relatorio; "));
             Assert.Equal(2, Count(csv, userA.Email));
             Assert.Equal(2, Count(csv, userB.Email));
+
+            site.Post("video/0/relatorio", "SearchParameter.IsActive", "true");
+            Assert.Equal(0, Count(site.Get("ProductVideoReport/Export").Body, "; Video relatorio; "));
         }
 
         [Fact]
@@ -140,6 +144,13 @@ namespace PriraTia.Tests
         {
             var page = site.Post("relatorio", "SearchParameter.VideoId", video.Id.ToString()).Body;
             Assert.Contains("<tr><td>2</td><td>1</td><td>1</td><td>7.50</td></tr>", page);
+
+            for (int i = 0; i < 10; i++)
+            {
+                var other = new ProductVideoBO().SaveOrUpdate(new ProductVideo { IsActive = true, Title = "Outro video" });
+                new ProductQuizUserMobilePrizeBO().SaveOrUpdate(new ProductQuizUserMobilePrize { IsActive = true, UserMobileId = userA.Id, ProductVideoId = other.Id });
+            }
+            Assert.Contains("Página 2 de", site.Get("relatorio?page=2").Body);
         }
 
         [Fact]
@@ -157,6 +168,9 @@ namespace PriraTia.Tests
             new ProductVideoBO().SaveOrUpdate(video);
             page = Regex.Replace(site.Get("relatorio/" + category.Id + "/respostas").Body, @"\s+", "");
             Assert.Contains("<td>" + userA.Email + "</td><td>Videorelatorio</td><td>2</td><td>0</td><td>Não</td>", page);
+
+            NineMoreAnswer(second);
+            Assert.Contains("Página 2 de 2", site.Get("relatorio/" + category.Id + "/respostas?page=2").Body);
         }
 
         [Fact]
@@ -165,6 +179,12 @@ namespace PriraTia.Tests
             var page = site.Get("relatorio/" + userB.Id + "/detalhe/" + video.Id).Body;
             Assert.Equal(2, Count(page, "<td>" + userB.Email + "</td>"));
             Assert.Equal(0, Count(page, userA.Email));
+
+            for (int i = 0; i < 9; i++)
+            {
+                DataLayerTests.Answer(userB, DataLayerTests.NewQuestion(video), true);
+            }
+            Assert.Contains("Página 2 de 2", site.Get("relatorio/" + userB.Id + "/detalhe/" + video.Id + "?page=2").Body);
         }
     }
 }

@@ -195,6 +195,15 @@ namespace PriraTia.Tests
 
             var track = site.Api("quizUserMobileTracking/track", token, new { EventType = TrackingEventType.PLAY, QuizId = 1, QuestionId = 1 });
             Assert.Equal("SUCCESS", (string)track["ResultStatus"]);
+
+            // a video rated but not watched does not count as watched
+            var user = DataLayerTests.NewUserMobile("9");
+            var product = NewProduct(0, false, "CANAL-A");
+            site.Api("quizvideo/Rating", user.Token, new { VideoId = NewVideo(product.Id, 1, 50).Id, RatingValue = 3 });
+            site.Api("quizvideo/Watched", user.Token, new { VideoId = NewVideo(product.Id, 2, 50).Id });
+            Assert.Equal(1, new UserMobileBO().GetById(user.Id).WatchedCount);
+            Assert.Equal(50, (int)site.Api("product/detail?productId=" + product.Id, user.Token)["ReturnData"]["LoggedUserCompletionPercentage"]);
+            Assert.Equal((int)(100m / new ProductVideoBO().GetAllActive().Count), (int)site.Api("usermobile/getCompletionPercentage", user.Token)["ReturnData"]);
         }
 
         [Fact]
@@ -218,6 +227,7 @@ namespace PriraTia.Tests
             Assert.Contains(data.First.Id, watched);
             Assert.DoesNotContain(data.Second.Id, watched);
             Assert.NotNull(report["NextVideo"]["VideoId"]);
+            Assert.StartsWith("https://", (string)report["NextVideo"]["VideoUrlFormatted"]);
             Assert.Equal("ERROR", (string)site.Api("campusLG/userreport?sessionId=sessao-nenhuma", null)["ResultStatus"]);
         }
     }

@@ -132,6 +132,7 @@ namespace PriraTia.VelnoVo.Controllers
 		}
 
 		[HttpGet]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Delete(int id)
 		{
 			try
@@ -146,10 +147,11 @@ namespace PriraTia.VelnoVo.Controllers
 				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
 				TempData["RedirectReasonType"] = AlertMessageType.Error;
 			}
-			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+			return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("ProductVideoList"));
 		}
 
 		[HttpPost]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Delete(int id, FormCollection collection)
 		{
 			try
@@ -164,7 +166,7 @@ namespace PriraTia.VelnoVo.Controllers
 				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
 				TempData["RedirectReasonType"] = AlertMessageType.Error;
 			}
-			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+			return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("ProductVideoList"));
 		}
 
 		private bool IsFormValid(ProductVideo model)

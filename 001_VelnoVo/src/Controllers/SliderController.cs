@@ -114,6 +114,7 @@ namespace PriraTia.VelnoVo.Controllers
 		}
 
 		[HttpGet]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Delete(int id)
 		{
 			try
@@ -128,10 +129,11 @@ namespace PriraTia.VelnoVo.Controllers
 				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
 				TempData["RedirectReasonType"] = AlertMessageType.Error;
 			}
-			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+			return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("SliderList"));
 		}
 
 		[HttpPost]
+		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
 		public ActionResult Delete(int id, FormCollection collection)
 		{
 			try
@@ -146,7 +148,7 @@ namespace PriraTia.VelnoVo.Controllers
 				TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
 				TempData["RedirectReasonType"] = AlertMessageType.Error;
 			}
-			return Redirect(HttpContext.Request.UrlReferrer.ToString());
+			return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("SliderList"));
 		}
 
 		private bool IsFormValid(Slider model)

@@ -144,6 +144,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpGet]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id)
         {
             try
@@ -160,10 +161,11 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
 
-            return Redirect(HttpContext.Request.UrlReferrer.ToString());
+            return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("MenuCategoryList"));
         }
 
         [HttpPost]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id, FormCollection collection)
         {
             try
@@ -180,7 +182,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
 
-            return Redirect(HttpContext.Request.UrlReferrer.ToString());
+            return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("MenuCategoryList"));
         }
         #endregion
 

@@ -131,6 +131,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <param name="id"></param>
         [HttpGet]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id)
         {
             try
@@ -154,7 +155,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
 
-            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer.ToString());
+            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("PermissionList"));
         }
 
         /// <summary>
@@ -162,6 +163,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <param name="id"></param>
         [HttpPost]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id, FormCollection collection)
         {
             try
@@ -185,7 +187,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
                         
-            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer.ToString());
+            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("PermissionList"));
         }
 
         /// <summary>

@@ -132,10 +132,10 @@ namespace PriraTia.VelnoVo.Controllers
                     this.SaveOrUpdate(model);
 
                     var productPermissions = form["ProductPermissionList[]"];
+                    var productPermissionBO = new ProductPermissionBO();
+                    productPermissionBO.DeleteByProductId(model.Id);
                     if (!string.IsNullOrEmpty(productPermissions))
                     {
-                        var productPermissionBO = new ProductPermissionBO();
-                        productPermissionBO.DeleteByProductId(model.Id);
                         foreach (var permissionChannelId in productPermissions.Split(','))
                         {
                             productPermissionBO.SaveOrUpdate(new ProductPermission {IsActive = true, ProductId = model.Id, ChannelId = permissionChannelId }, AuthenticatedUser.Id);
@@ -162,6 +162,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <param name="id"></param>
         [HttpGet]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id)
         {
             try
@@ -179,7 +180,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
 
-            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer.ToString());
+            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("ProductList"));
         }
 
         /// <summary>
@@ -187,6 +188,7 @@ namespace PriraTia.VelnoVo.Controllers
         /// </summary>
         /// <param name="id"></param>
         [HttpPost]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id, FormCollection collection)
         {
             try
@@ -204,7 +206,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
                         
-            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer.ToString());
+            return Redirect(System.Web.HttpContext.Current.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("ProductList"));
         }
 
         /// <summary>

@@ -195,6 +195,7 @@ namespace PriraTia.VelnoVo.Controllers
         #region Delete
 
         [HttpGet]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id)
         {
             try
@@ -210,10 +211,11 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Danger;
             }
 
-            return Redirect(HttpContext.Request.UrlReferrer.ToString());
+            return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("ProductVideoQuestionList"));
         }
 
         [HttpPost]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id, FormCollection collection)
         {
             try
@@ -229,7 +231,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Danger;
             }
 
-            return Redirect(HttpContext.Request.UrlReferrer.ToString());
+            return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("ProductVideoQuestionList"));
         }
 
         #endregion
@@ -257,7 +259,7 @@ namespace PriraTia.VelnoVo.Controllers
             StringBuilder builder = new StringBuilder();
             builder.AppendLine("Nome; Email; Produto; Video; Pergunta; Resposta; Resp. Correta; D/H Resp.;");
 
-            var searchParameter = (ProductVideoQuestionCategorySearchParameter)Session["ProductVideoQuestionCategorySearchParameter"];
+            var searchParameter = (ProductVideoQuestionCategorySearchParameter)Session["ProductVideoQuestionCategorySearchParameter"] ?? new ProductVideoQuestionCategorySearchParameter();
             searchParameter.PageSize = 10000000;
             searchParameter.CurrentPage = 0;
 

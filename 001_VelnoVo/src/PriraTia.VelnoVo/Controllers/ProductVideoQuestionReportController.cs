@@ -82,7 +82,7 @@ namespace PriraTia.VelnoVo.Controllers
             StringBuilder strBuilder = new StringBuilder();
             strBuilder.AppendLine("Nome; Email; Produto; Video; Pergunta; Resposta; Resp. Correta; D/H Resp.;");
 
-            ProductQuizUserMobileAnswerSearchParameter searchParameter = (ProductQuizUserMobileAnswerSearchParameter)Session["ProductQuizUserMobileAnswerSearchParameter"];
+            ProductQuizUserMobileAnswerSearchParameter searchParameter = (ProductQuizUserMobileAnswerSearchParameter)Session["ProductQuizUserMobileAnswerSearchParameter"] ?? new ProductQuizUserMobileAnswerSearchParameter();
             searchParameter.PageSize = 10000000;
             searchParameter.CurrentPage = 0;
             int totalCount = 0;

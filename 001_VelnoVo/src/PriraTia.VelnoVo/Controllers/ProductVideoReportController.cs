@@ -69,6 +69,8 @@ namespace PriraTia.VelnoVo.Controllers
                 listModel.SearchParameter.VideoId = productVideoId;
                 listModel.SearchParameter.IsActive = true;
                 listModel.ModelList = GetBySearchParameter(listModel.SearchParameter, 1);
+
+                Session["ProductVideoUserMobileAnswerSearchParameter"] = listModel.SearchParameter;
             }
             catch (BusinessException ex)
             {
@@ -84,7 +86,7 @@ namespace PriraTia.VelnoVo.Controllers
             StringBuilder strBuilder = new StringBuilder();
             strBuilder.AppendLine("Nome; Email; Produto; Video; Pergunta; Resposta; Resp. Correta; D/H Resp.;");
             
-            ProductQuizUserMobileAnswerSearchParameter searchParameter = (ProductQuizUserMobileAnswerSearchParameter)Session["ProductVideoUserMobileAnswerSearchParameter"];
+            ProductQuizUserMobileAnswerSearchParameter searchParameter = (ProductQuizUserMobileAnswerSearchParameter)Session["ProductVideoUserMobileAnswerSearchParameter"] ?? new ProductQuizUserMobileAnswerSearchParameter();
             searchParameter.PageSize = 10000000;
             searchParameter.CurrentPage = 0;
             int totalCount = 0;

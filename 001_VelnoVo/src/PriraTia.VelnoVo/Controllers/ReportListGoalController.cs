@@ -20,6 +20,7 @@ namespace PriraTia.VelnoVo.Controllers
             var listModel = new ReportListGoalListModel();
 
             listModel = listModel.Initialize((ReportSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
+            listModel.SearchParameter.CurrentPage = (page ?? 1) - 1;
 
             try
             {

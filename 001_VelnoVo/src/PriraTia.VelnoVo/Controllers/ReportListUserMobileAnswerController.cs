@@ -21,6 +21,7 @@ namespace PriraTia.VelnoVo.Controllers
         {
             var listModel = new ReportUserMobileAnswerListModel();
             listModel = listModel.Initialize((ReportSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
+            listModel.SearchParameter.CurrentPage = (page ?? 1) - 1;
 
             try
             {

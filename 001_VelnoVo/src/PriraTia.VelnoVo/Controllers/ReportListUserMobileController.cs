@@ -22,6 +22,7 @@ namespace PriraTia.VelnoVo.Controllers
             var listModel = new ReportListUserMobileListModel();
             listModel = listModel.Initialize((ReportSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
             listModel.SearchParameter.MenuCategoryId = categoryId;
+            listModel.SearchParameter.CurrentPage = (page ?? 1) - 1;
 
             try
             {

@@ -8,7 +8,7 @@ using System.Web.Http;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {
-    [Route("api/menucategory")]
+    [RoutePrefix("api/menucategory")]
     public class MenuCategoryController : _BaseApiController
     {
         [HttpGet]
@@ -30,7 +30,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = null;
             }
 
@@ -72,7 +72,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = null;
             }
 

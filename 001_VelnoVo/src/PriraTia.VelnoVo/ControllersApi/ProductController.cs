@@ -8,7 +8,7 @@ using PriraTia.LorriNix.Transfer;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {
-    [Route("api/product")]
+    [RoutePrefix("api/product")]
     public class ProductController : _BaseApiController
     {
         [HttpGet]
@@ -39,7 +39,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = null;
             }
 
@@ -79,11 +79,15 @@ namespace PriraTia.VelnoVo.ControllersApi
                         LoggedUserCompletionPercentage = (int)productQuizUserMobileBo.GetModulePercentage(user.Id, productId)
                     };
                 }
+                else
+                {
+                    throw new Exception("Product not found");
+                }
             }
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = null;
             }
 
@@ -109,7 +113,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = null;
             }
 

@@ -8,7 +8,7 @@ using System.Web.Http;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {    
-    [Route("api/quizUserMobileTracking")]
+    [RoutePrefix("api/quizUserMobileTracking")]
     public class QuizUserMobileTrackingController : _BaseApiController
     {
         [HttpPost]
@@ -30,7 +30,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
 

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {
-    [Route("api/usermobile")]
+    [RoutePrefix("api/usermobile")]
     public class UserMobileController : _BaseApiController
     {
         public class Recovery
@@ -74,7 +74,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = null;
             }
 
@@ -102,7 +102,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = 0;
             }
 
@@ -122,19 +122,19 @@ namespace PriraTia.VelnoVo.ControllersApi
                 var userVideos = new ProductQuizUserMobilePrizeBO().GetByUserMobileId(user.Id);
                 if (userVideos != null && userVideos.Count > 0)
                 {
-                    userVideos = userVideos.Where(x => { return x.WasView.HasValue ? x.WasView.Value : true; }).ToList();
+                    userVideos = userVideos.Where(x => { return x.WasView.HasValue ? x.WasView.Value : false; }).ToList();
                 }
 
                 var videos = new ProductVideoBO().GetAllActive();
 
                 apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                 apiData.ResultStatusMessage = "User total percentage view";
-                apiData.ReturnData = (int)((decimal)userVideos.Count / (decimal)videos.Count * 100);
+                apiData.ReturnData = userVideos == null || videos.Count == 0 ? 0 : (int)((decimal)userVideos.Count / (decimal)videos.Count * 100);
             }
             catch (Exception ex)
             {
                 apiData.ResultStatus = ResultStatus.ERROR.ToString();
-                apiData.ResultStatusMessage = string.Format(ex.Message);
+                apiData.ResultStatusMessage = ex.Message;
                 apiData.ReturnData = 0;
             }
 

@@ -103,6 +103,7 @@ namespace PriraTia.VelnoVo.Controllers
         }
 
         [HttpGet]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id)
         {
             try
@@ -118,7 +119,7 @@ namespace PriraTia.VelnoVo.Controllers
                 else
                 {
                     TempData["RedirectReason"] = "Este usuário não pode ser removido";
-                    TempData["RedirectReasonType"] = AlertMessageType.Success;
+                    TempData["RedirectReasonType"] = AlertMessageType.Warning;
                 }
             }
             catch
@@ -127,10 +128,11 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Danger;
             }
 
-            return Redirect(HttpContext.Request.UrlReferrer.ToString());
+            return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("UserList"));
         }
 
         [HttpPost]
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Delete(int id, FormCollection collection)
         {
             try
@@ -146,7 +148,7 @@ namespace PriraTia.VelnoVo.Controllers
                 else
                 {
                     TempData["RedirectReason"] = "Este usuário não pode ser removido";
-                    TempData["RedirectReasonType"] = AlertMessageType.Success;
+                    TempData["RedirectReasonType"] = AlertMessageType.Warning;
                 }
             }
             catch
@@ -155,7 +157,7 @@ namespace PriraTia.VelnoVo.Controllers
                 TempData["RedirectReasonType"] = AlertMessageType.Danger;
             }
 
-            return Redirect(HttpContext.Request.UrlReferrer.ToString());
+            return Redirect(HttpContext.Request.UrlReferrer?.ToString() ?? Url.RouteUrl("UserList"));
         }
 
         private bool IsFormValid(User user)
@@ -176,7 +178,7 @@ namespace PriraTia.VelnoVo.Controllers
 
             var userBd = new UserBO().GetUserByEmailAndStoreId(user.Email);
 
-            if (user.Id == 0 && userBd != null)
+            if (userBd != null && userBd.Id != user.Id)
             {
                 TempData["RedirectReason"] = "Email já existente";
                 TempData["RedirectReasonType"] = AlertMessageType.Danger;

@@ -48,6 +48,7 @@ namespace PriraTia.VelnoVo.Controllers
             return dto;
         }
 
+        [AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public void Delete(int id)
         {
             var boMaster = new BOManager<T1>();

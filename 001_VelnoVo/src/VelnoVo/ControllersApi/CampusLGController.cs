@@ -10,7 +10,7 @@ using System.Web.Http;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {
-    [Route("api/campusLG")]
+    [RoutePrefix("api/campusLG")]
     public class CampusLGController : _BaseApiController
     {
         [HttpGet]
@@ -35,7 +35,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                         {
                             foreach (var item in dtoLastVideo)
                             {
-                                item.VideoUrlFormatted = "http://www.training-portal.example" + string.Format("/produto/{0}?video={1}&sessao={2}", item.ProductId, item.VideoId, item.UserMobileSessionId);
+                                item.VideoUrlFormatted = "https://www.training-portal.example" + string.Format("/produto/{0}?video={1}&sessao={2}", item.ProductId, item.VideoId, item.UserMobileSessionId);
                             }
                         }
 

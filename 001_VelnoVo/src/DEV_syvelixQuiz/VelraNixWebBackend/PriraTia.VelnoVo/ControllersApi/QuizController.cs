@@ -11,7 +11,7 @@ using System.Web.Http;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {    
-    [Route("api/quiz")]
+    [RoutePrefix("api/quiz")]
     public class QuizController : _BaseApiController
     {   
         [HttpGet]
@@ -37,7 +37,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
             return returning;
@@ -84,7 +84,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
 
@@ -155,7 +155,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
 
@@ -210,7 +210,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
 

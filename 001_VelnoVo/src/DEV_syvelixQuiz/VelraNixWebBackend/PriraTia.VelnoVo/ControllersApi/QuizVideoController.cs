@@ -10,7 +10,7 @@ using System.Web.Http;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {    
-    [Route("api/quizvideo")]
+    [RoutePrefix("api/quizvideo")]
     public class QuizVideoController : _BaseApiController
     {   
         [HttpPost]
@@ -45,7 +45,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                 productQuizUserMobilePrizeBO.SaveOrUpdate(productQuizUserMobilePrize);
 
                 IList<ProductQuizUserMobilePrize> productQuizUserMobileList = productQuizUserMobilePrizeBO.GetByUserMobileId(authUser.Id);
-                authUser.WatchedCount = productQuizUserMobileList == null ? 0 : productQuizUserMobileList.Count(x => x.WasView == null ? true : (bool)x.WasView);
+                authUser.WatchedCount = productQuizUserMobileList == null ? 0 : productQuizUserMobileList.Count(x => x.WasView == null ? false : (bool)x.WasView);
 
                 UserMobileBO userMobileBO = new UserMobileBO();
                 userMobileBO.SaveOrUpdate(authUser);
@@ -57,7 +57,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
             return returning;
@@ -95,8 +95,8 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
-                returning.ReturnData = form.RatingValue;
+                returning.ResultStatusMessage = ex.Message;
+                returning.ReturnData = form != null ? form.RatingValue : 0;
             }
             return returning;
         }

@@ -10,7 +10,7 @@ using System.Web.Http;
 
 namespace PriraTia.VelnoVo.ControllersApi
 {
-    [Route("api/slider")]
+    [RoutePrefix("api/slider")]
     public class SliderController : _BaseApiController
     {
         [HttpGet]
@@ -33,7 +33,7 @@ namespace PriraTia.VelnoVo.ControllersApi
             catch (Exception ex)
             {
                 returning.ResultStatus = ResultStatus.ERROR.ToString();
-                returning.ResultStatusMessage = string.Format(ex.Message);
+                returning.ResultStatusMessage = ex.Message;
                 returning.ReturnData = null;
             }
 
