@@ -56,7 +56,7 @@ namespace PriraTia.Tests
             Assert.Contains("Email já existente", site.Post("admin/", "Id", "0", "Name", "Outra", "Email", email, "Password", "x", "ProfileType", "MANAGER").Body);
             Assert.Contains("O campo 'Senha' deve ser preenchido", site.Post("admin/", "Id", "0", "Name", "Sem", "Email", "x" + email, "Password", "", "ProfileType", "MANAGER").Body);
 
-            var user = new UserBO().GetUserByEmailAndStoreId(email);
+            var user = new UserBO().GetUserByEmail(email);
             site.Post("admin/" + user.Id, "Id", user.Id.ToString(), "Name", "Maria Editada", "Email", "b" + email, "Password", "", "ProfileType", "MANAGER");
             Assert.Contains("Maria Editada", site.Post("admins/", "SearchParameter.Name", "Maria Editada").Body);
             Assert.Equal("/", new Site().Post("entrar/", "email", "b" + email, "password", "Senha1").Location);

@@ -166,10 +166,10 @@ namespace PriraTia.Tests
             Assert.Null(new UserMobileBO().GetUserByToken("no-such-token"));
             Assert.Equal(user.Id, new UserMobileBO().GetUserByEmail(user.Email).Id);
 
-            var admin = new UserBO().GetUserByEmailAndStoreId("protected.user@backoffice.example");
+            var admin = new UserBO().GetUserByEmail("protected.user@backoffice.example");
             Assert.Equal(ProfileType.ADMINISTRATOR, admin.ProfileType);
             Assert.Equal(SecurityManager.CalculateMD5Hash("Admin@123"), admin.Password);
-            Assert.Null(new UserBO().GetUserByEmailAndStoreId("nobody@backoffice.example"));
+            Assert.Null(new UserBO().GetUserByEmail("nobody@backoffice.example"));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace PriraTia.VelnoVo.Controllers
                     return View();
                 }
 
-                User user = new UserBO().GetUserByEmailAndStoreId(email);
+                User user = new UserBO().GetUserByEmail(email);
 
                 if (user == null || !user.IsActive || user.Password != SecurityManager.CalculateMD5Hash(password))
                 {

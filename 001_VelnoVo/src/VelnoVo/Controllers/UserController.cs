@@ -176,7 +176,7 @@ namespace PriraTia.VelnoVo.Controllers
                 return false;
             }
 
-            var userBd = new UserBO().GetUserByEmailAndStoreId(user.Email);
+            var userBd = new UserBO().GetUserByEmail(user.Email);
 
             if (userBd != null && userBd.Id != user.Id)
             {

@@ -59,10 +59,7 @@ namespace PriraTia.LorriNix.Mechanism
             {
             }
 
-            string key = string.Empty;
-			key = "https://s3-us-west-2.amazonaws.com" + "/" + bucket + "/" + newFileName;
-
-            return key;
+            return s3UrlBase + "/" + bucket + "/" + newFileName;
         }
 		public static void Delete(string bucket, string fileName)
 		{

@@ -67,7 +67,7 @@ namespace PriraTia.LorriNix.Business {
                 videos = service.GetByProductId(productId);
                 if (answersWithView != null && answersWithView.Count > 0
                  && videos != null && videos.Count > 0) {
-                    result = ((decimal)answersWithView.Count / (decimal)videos.Count) * 100;
+                    result = ((decimal)answersWithView.Count / videos.Count) * 100;
                 }
                 return result;
             } catch (PersistenceException e) {
@@ -78,49 +78,49 @@ namespace PriraTia.LorriNix.Business {
         public bool MakePrize(int userId, int productVideoId) {
             bool prize = false;
             try {
-                var iProductQuizUserMobileAnswerService = new ProductQuizUserMobileAnswerBO();
-                IList<ProductQuizUserMobileAnswer> questionsOK
-                    = iProductQuizUserMobileAnswerService.GetByUserMobileIdAndVideoId(userId, productVideoId);
-                var iProductVideoQuestionService = new ProductVideoQuestionBO();
+                var productQuizUserMobileAnswerBO = new ProductQuizUserMobileAnswerBO();
+                IList<ProductQuizUserMobileAnswer> answers
+                    = productQuizUserMobileAnswerBO.GetByUserMobileIdAndVideoId(userId, productVideoId);
+                var productVideoQuestionBO = new ProductVideoQuestionBO();
                 IList<ProductVideoQuestion> questions
-                    = iProductVideoQuestionService.GetByProductVideoId(productVideoId);
-                var iUserMobileService = new UserMobileBO();
-                UserMobile userMobile = iUserMobileService.GetById(userId);
-                var iProductVideoService = new ProductVideoBO();
-                ProductVideo video = iProductVideoService.GetById(productVideoId);
+                    = productVideoQuestionBO.GetByProductVideoId(productVideoId);
+                var userMobileBO = new UserMobileBO();
+                UserMobile userMobile = userMobileBO.GetById(userId);
+                var productVideoBO = new ProductVideoBO();
+                ProductVideo video = productVideoBO.GetById(productVideoId);
 
                 System.Func<AnswerType, bool> isGraded = type =>
                         type == AnswerType.MULTIPLE_CHOICE
                     || type == AnswerType.SINGLE_CHOICE;
                 var numberOfAnswersOk = 
-                    (questionsOK != null && questionsOK.Count > 0) ?
-                    questionsOK.Where(x => x.AnswerCorrect == true && isGraded(x.AnswerType)).Count() : 0;
+                    (answers != null && answers.Count > 0) ?
+                    answers.Where(x => x.AnswerCorrect == true && isGraded(x.AnswerType)).Count() : 0;
                 var numberOfMultipleChoice =
                     (questions != null && questions.Count > 0) ?
                     questions.Where(x => isGraded(x.AnswerType)).Count() : 0;
                 var minCorrectAnswer = (video.MinCorrectAnswer.HasValue) ? video.MinCorrectAnswer.Value : 0;
 
-                var prizeValue = (numberOfMultipleChoice > 0) ?
-                    ((decimal)numberOfAnswersOk / (decimal)numberOfMultipleChoice) * 100 > (decimal)minCorrectAnswer :
+                var won = (numberOfMultipleChoice > 0) ?
+                    ((decimal)numberOfAnswersOk / numberOfMultipleChoice) * 100 > minCorrectAnswer :
                     false;
 
-                var numPrize = (prizeValue) ? video.Prize : decimal.Zero;
+                var numPrize = (won) ? video.Prize : decimal.Zero;
 
-                var iProductQuizUserMobilePrizeService = new ProductQuizUserMobilePrizeBO();
-                ProductQuizUserMobilePrize pqump
-                    = iProductQuizUserMobilePrizeService.GetByUserMobileIdAndVideoId(userId, productVideoId);
-                if (pqump == null) {
-                    pqump = new ProductQuizUserMobilePrize();
-                    pqump.IsActive = true;
-                    pqump.UserMobileId = userId;
-                    pqump.ProductVideoId = productVideoId;
+                var productQuizUserMobilePrizeBO = new ProductQuizUserMobilePrizeBO();
+                ProductQuizUserMobilePrize userMobilePrize
+                    = productQuizUserMobilePrizeBO.GetByUserMobileIdAndVideoId(userId, productVideoId);
+                if (userMobilePrize == null) {
+                    userMobilePrize = new ProductQuizUserMobilePrize();
+                    userMobilePrize.IsActive = true;
+                    userMobilePrize.UserMobileId = userId;
+                    userMobilePrize.ProductVideoId = productVideoId;
                 }
-                pqump.Prize = numPrize;
-                pqump = iProductQuizUserMobilePrizeService.SaveOrUpdate(pqump, 1);
-                prize = (pqump.Prize > decimal.Zero);
-                pqump = UpdateAnswerCount(questionsOK, userMobile, video);
-                if (prizeValue && !pqump.WasIntegrated && !pqump.HasWon) {
-                    ClubeLGManager.EarnPoint(userMobile, video, pqump);
+                userMobilePrize.Prize = numPrize;
+                userMobilePrize = productQuizUserMobilePrizeBO.SaveOrUpdate(userMobilePrize, 1);
+                prize = (userMobilePrize.Prize > decimal.Zero);
+                userMobilePrize = UpdateAnswerCount(answers, userMobile, video);
+                if (won && !userMobilePrize.WasIntegrated && !userMobilePrize.HasWon) {
+                    ClubeLGManager.EarnPoint(userMobile, video, userMobilePrize);
                 }
             } catch (PersistenceException e) {
                 throw new BusinessException(e);
@@ -128,12 +128,12 @@ namespace PriraTia.LorriNix.Business {
             return prize;
         }
 
-        private ProductQuizUserMobilePrize UpdateAnswerCount(IList<ProductQuizUserMobileAnswer> answer, UserMobile userMobile, ProductVideo video) {
+        private ProductQuizUserMobilePrize UpdateAnswerCount(IList<ProductQuizUserMobileAnswer> answers, UserMobile userMobile, ProductVideo video) {
             var service = new ProductQuizUserMobilePrizeBO();
             ProductQuizUserMobilePrize userMobilePrize
                 = service.GetByUserMobileIdAndVideoId(userMobile.Id, video.Id);
-            userMobilePrize.AnsweredQuestionsCount = answer.Count;
-            userMobilePrize.CorrectAnsweredQuestionCount = answer.Where(x => x.AnswerCorrect).Count();
+            userMobilePrize.AnsweredQuestionsCount = answers.Count;
+            userMobilePrize.CorrectAnsweredQuestionCount = answers.Where(x => x.AnswerCorrect).Count();
             userMobilePrize = service.SaveOrUpdate(userMobilePrize, 1);
             return userMobilePrize;
         }
@@ -158,12 +158,12 @@ namespace PriraTia.LorriNix.Business {
             try {
                 var dao = new ProductQuizUserMobilePrizeDAO();
                 result = dao.SelectByVideoId(productVideoId);
-                foreach (ProductQuizUserMobilePrize pqump in result) {
-                    pqump.DtWasView = null;
-                    pqump.WasView = null;
-                    pqump.DtRating = null;
-                    pqump.Rating = null;
-                    SaveOrUpdate(pqump, 1);
+                foreach (ProductQuizUserMobilePrize userMobilePrize in result) {
+                    userMobilePrize.DtWasView = null;
+                    userMobilePrize.WasView = null;
+                    userMobilePrize.DtRating = null;
+                    userMobilePrize.Rating = null;
+                    SaveOrUpdate(userMobilePrize, 1);
                 }
             } catch (PersistenceException e) {
                 throw new BusinessException(e);

@@ -21,7 +21,7 @@ namespace PriraTia.LorriNix.Business {
             IList<ProductVideoQuestionItem> result;
             try {
                 var dao = new ProductVideoQuestionItemDAO();
-                result = dao.SelectByGetByProductVideoQuestionId(productVideoQuestionId);
+                result = dao.SelectByProductVideoQuestionId(productVideoQuestionId);
             } catch (PersistenceException e) {
                 throw new BusinessException(e);
             }

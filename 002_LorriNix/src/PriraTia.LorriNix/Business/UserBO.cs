@@ -20,7 +20,7 @@ namespace PriraTia.LorriNix.Business {
             return GetById(id);
         }
 
-        public User GetUserByEmailAndStoreId(string email) {
+        public User GetUserByEmail(string email) {
             _log.Info("Begin Method");
             User result;
             try {

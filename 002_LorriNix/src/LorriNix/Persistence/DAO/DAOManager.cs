@@ -47,11 +47,7 @@ namespace PriraTia.LorriNix.Persistence.DAO
             {
                 typeName = typeof(T).Name;
                 
-                object results = IBatisMapper.GetMapper().Update(typeName + ".Update", parameters);
-                if (results != null)
-                {
-                    int id = (int)results;
-                }
+                IBatisMapper.GetMapper().Update(typeName + ".Update", parameters);
             }
             catch (System.Exception ex)
             {

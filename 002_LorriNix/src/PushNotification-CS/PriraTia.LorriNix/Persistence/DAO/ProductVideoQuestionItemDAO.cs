@@ -14,14 +14,14 @@ namespace PriraTia.LorriNix.Persistence.DAO
     {
         private static readonly ILog _log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
-        public IList<ProductVideoQuestionItem> SelectByGetByProductVideoQuestionId(int ProductVideoQuestionId)
+        public IList<ProductVideoQuestionItem> SelectByProductVideoQuestionId(int productVideoQuestionId)
         {
             _log.Info("Begin Method");
             IList<ProductVideoQuestionItem> objList = null;
 
             try
             {
-                objList = IBatisMapper.GetMapper().QueryForList<ProductVideoQuestionItem>("ProductVideoQuestionItem.SelectByGetByProductVideoQuestionId", ProductVideoQuestionId);
+                objList = IBatisMapper.GetMapper().QueryForList<ProductVideoQuestionItem>("ProductVideoQuestionItem.SelectByProductVideoQuestionId", productVideoQuestionId);
             }
             catch (System.Exception e)
             {
