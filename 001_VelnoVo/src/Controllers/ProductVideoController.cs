@@ -25,8 +25,8 @@ namespace PriraTia.VelnoVo.Controllers
 			listModel = listModel.Initialize((ProductQuizSearchParameter)this.Session[GetSearchParameterName()], this.AuthenticatedUser);
 			try
 			{
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				this.LoadEnumToView(typeof(ProfileType));
 
 				listModel.Product = new Product() { Id = productId };
@@ -49,8 +49,8 @@ namespace PriraTia.VelnoVo.Controllers
 		{
 			try
 			{
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				this.LoadEnumToView(typeof(ProfileType));
 				listModel.SearchParameter.IsActive = true;
 				listModel.SearchParameter.ProductId = productId;
@@ -77,8 +77,8 @@ namespace PriraTia.VelnoVo.Controllers
 				this.LoadEnumToView(typeof(AudioType));
 				this.LoadEnumToView(typeof(VideoSourceType));
 
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 
 				model = id.HasValue
 					? new ProductVideoBO().GetById(id.Value)
@@ -108,8 +108,8 @@ namespace PriraTia.VelnoVo.Controllers
 				this.LoadEnumToView(typeof (AudioType));
 				this.LoadEnumToView(typeof(VideoSourceType));
 
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x=>x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x=>x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				if (this.IsFormValid(model))
 				{
 					model.VideoPath = model.VideoSourceType == VideoSourceType.MANUAL

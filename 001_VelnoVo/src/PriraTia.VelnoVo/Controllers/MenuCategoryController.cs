@@ -89,7 +89,7 @@ namespace PriraTia.VelnoVo.Controllers
 		[AuthFilter(ProfileType.ADMINISTRATOR, ProfileType.MANAGER)]
         public ActionResult Create(int? id)
         {
-		    MenuCategory user = new MenuCategory() { IsActive = true };
+		    MenuCategory menuCategory = new MenuCategory() { IsActive = true };
 
             try
             {
@@ -101,14 +101,14 @@ namespace PriraTia.VelnoVo.Controllers
                 this.LoadListToView(combo.Cast<object>().ToList(), "Id", "Name");
                 this.ViewData["PermissionList"] = new SelectList(new PermissionBO().GetAllActive(), "Id", "ChannelId");
 
-                user = (id.HasValue) ? new MenuCategoryBO().GetById(id.Value) : user;
+                menuCategory = (id.HasValue) ? new MenuCategoryBO().GetById(id.Value) : menuCategory;
             }
             catch (Exception ex)
             {
                 TempData["RedirectReason"] = "Ocorreu um erro, favor tente novamente em alguns minutos";
                 TempData["RedirectReasonType"] = AlertMessageType.Error;
             }
-            return View(user);
+            return View(menuCategory);
         }
 
         /// <summary>
@@ -149,10 +149,10 @@ namespace PriraTia.VelnoVo.Controllers
         {
             try
             {
-                MenuCategory user = this.GetById(id);
+                MenuCategory menuCategory = this.GetById(id);
                 base.Delete(id);
 
-                TempData["RedirectReason"] = string.Format("O usuário {0} foi removido com sucesso", user.Name);
+                TempData["RedirectReason"] = string.Format("O usuário {0} foi removido com sucesso", menuCategory.Name);
                 TempData["RedirectReasonType"] = AlertMessageType.Success;
             }
             catch
@@ -170,10 +170,10 @@ namespace PriraTia.VelnoVo.Controllers
         {
             try
             {
-                MenuCategory user = this.GetById(id);
+                MenuCategory menuCategory = this.GetById(id);
                 base.Delete(id);
 
-                TempData["RedirectReason"] = string.Format("O usuário {0} foi removido com sucesso", user.Name);
+                TempData["RedirectReason"] = string.Format("O usuário {0} foi removido com sucesso", menuCategory.Name);
                 TempData["RedirectReasonType"] = AlertMessageType.Success;
             }
             catch
@@ -191,9 +191,9 @@ namespace PriraTia.VelnoVo.Controllers
 		/// <summary>
 		/// Valida o formulário da categoria de menu para inserção e alteração
 		/// </summary>
-		/// <param name="user"></param>
+		/// <param name="menuCategory"></param>
 		/// <returns></returns>
-		private bool IsFormValid(MenuCategory user)
+		private bool IsFormValid(MenuCategory menuCategory)
         {
             return true;
         }

@@ -21,8 +21,8 @@ namespace PriraTia.VelnoVo.Controllers
 
             try
             {
-                var results = new MenuCategoryBO().GetAll();
-                LoadListToView((results != null ? results.Where(x => x.IsActive).ToList() : results).Cast<object>().ToList(), "Id", "Name");
+                var menuCategories = new MenuCategoryBO().GetAll();
+                LoadListToView((menuCategories != null ? menuCategories.Where(x => x.IsActive).ToList() : menuCategories).Cast<object>().ToList(), "Id", "Name");
 
                 listModel.UserMobile = new UserMobileBO().GetById(id);
 
@@ -49,8 +49,8 @@ namespace PriraTia.VelnoVo.Controllers
         {
             try
             {
-                var results = new MenuCategoryBO().GetAll();
-                LoadListToView((results != null ? results.Where(x => x.IsActive).ToList() : results).Cast<object>().ToList(), "Id", "Name");
+                var menuCategories = new MenuCategoryBO().GetAll();
+                LoadListToView((menuCategories != null ? menuCategories.Where(x => x.IsActive).ToList() : menuCategories).Cast<object>().ToList(), "Id", "Name");
 
                 LoadEnumToView(typeof(ProfileType));
 

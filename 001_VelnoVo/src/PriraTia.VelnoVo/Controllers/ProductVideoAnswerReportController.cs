@@ -26,8 +26,8 @@ namespace PriraTia.VelnoVo.Controllers
 
             try
             {
-                var results = new MenuCategoryBO().GetAll();
-                LoadListToView((results != null ? results.Where(x => x.IsActive).ToList() : results).Cast<object>().ToList(), "Id", "Name");
+                var menuCategories = new MenuCategoryBO().GetAll();
+                LoadListToView((menuCategories != null ? menuCategories.Where(x => x.IsActive).ToList() : menuCategories).Cast<object>().ToList(), "Id", "Name");
 
                 LoadEnumToView(typeof(ProfileType));
 
@@ -35,8 +35,8 @@ namespace PriraTia.VelnoVo.Controllers
                 Int32 pageNumber = page ?? 1;
                 Int32 defaultPageSize = BaseSearchParameter.DefaultPageSize;
 
-                var resultss = new ReportListGoalBO().GetReportListUserMobileAnswer(new ReportSearchParameter() { CurrentPage = page.HasValue ? page.Value - 1 : 0 }, out totalResults);
-                listModel.ModelList = Convert(resultss);
+                var answers = new ReportListGoalBO().GetReportListUserMobileAnswer(new ReportSearchParameter() { CurrentPage = page.HasValue ? page.Value - 1 : 0 }, out totalResults);
+                listModel.ModelList = Convert(answers);
                 var onePageOfProducts = new PagedList.StaticPagedList<ReportUserMobileAnswerModel>(listModel.ModelList, pageNumber, defaultPageSize, totalResults);
 
                 ViewBag.OnePageOfProducts = onePageOfProducts;

@@ -80,7 +80,7 @@ namespace PriraTia.VelnoVo.Controllers
                 LoadEnumToView(typeof(AnswerType));
 
                 model = id.HasValue ? new ProductVideoQuestionBO().GetById(id.Value) : model;
-                model.QuestionItemList = (QuestionItemFactory(model.Id, 4));
+                model.QuestionItemList = QuestionItemFactory(model.Id, 4);
             }
             catch (Exception)
             {

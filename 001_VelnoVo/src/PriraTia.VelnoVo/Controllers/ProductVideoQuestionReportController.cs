@@ -24,7 +24,7 @@ namespace PriraTia.VelnoVo.Controllers
         public ActionResult List(int questionId, int? page)
         {
             var itemModel = new ProductVideoQuestionReportListModel();
-            itemModel = (ProductVideoQuestionReportListModel)itemModel.Initialize((ProductQuizUserMobileAnswerSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
+            itemModel = itemModel.Initialize((ProductQuizUserMobileAnswerSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
             try
             {
                 var categories = new MenuCategoryBO().GetAll();
@@ -87,24 +87,24 @@ namespace PriraTia.VelnoVo.Controllers
             searchParameter.CurrentPage = 0;
             int totalCount = 0;
 
-            var productPositiveIntencoes = new ProductQuizUserMobileAnswerBO();
+            var productQuizUserMobileAnswerBO = new ProductQuizUserMobileAnswerBO();
 
-            foreach (var productPositiveIntencao in productPositiveIntencoes.GetBySearchParameter(searchParameter, out totalCount))
+            foreach (var productQuizUserAnswer in productQuizUserMobileAnswerBO.GetBySearchParameter(searchParameter, out totalCount))
             {
-                productPositiveIntencao.LoadUserMobile();
-                productPositiveIntencao.LoadProductVideo();
-                productPositiveIntencao.ProductVideo.LoadProduct();
+                productQuizUserAnswer.LoadUserMobile();
+                productQuizUserAnswer.LoadProductVideo();
+                productQuizUserAnswer.ProductVideo.LoadProduct();
 
                 strBuilder.AppendLine(
                     String.Format("{0}; {1}; {2}; {3}; {4}; {5}; {6}; {7}",
-                        productPositiveIntencao.UserMobile.Name,
-                        productPositiveIntencao.UserMobile.Email,
-                        productPositiveIntencao.ProductVideo.Product.Name,
-                        productPositiveIntencao.ProductVideo.Title,
-                        productPositiveIntencao.ProductQuiz,
-                        productPositiveIntencao.ProductQuizItem,
-                        productPositiveIntencao.AnswerCorrect,
-                        productPositiveIntencao.DtInsert.ToString("dd/MM/yyyy HH:mm")
+                        productQuizUserAnswer.UserMobile.Name,
+                        productQuizUserAnswer.UserMobile.Email,
+                        productQuizUserAnswer.ProductVideo.Product.Name,
+                        productQuizUserAnswer.ProductVideo.Title,
+                        productQuizUserAnswer.ProductQuiz,
+                        productQuizUserAnswer.ProductQuizItem,
+                        productQuizUserAnswer.AnswerCorrect,
+                        productQuizUserAnswer.DtInsert.ToString("dd/MM/yyyy HH:mm")
                         )
                 );
             }

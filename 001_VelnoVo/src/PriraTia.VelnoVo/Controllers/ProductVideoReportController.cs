@@ -24,7 +24,7 @@ namespace PriraTia.VelnoVo.Controllers
         public ActionResult List(int productVideoId, int? page)
         {
             var itemModel = new ProductVideoReportListModel();
-            itemModel = (ProductVideoReportListModel)itemModel.Initialize((ProductQuizUserMobileAnswerSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
+            itemModel = itemModel.Initialize((ProductQuizUserMobileAnswerSearchParameter)Session[GetSearchParameterName()], AuthenticatedUser);
             try
             {
                 var categories = new MenuCategoryBO().GetAll();
@@ -91,9 +91,9 @@ namespace PriraTia.VelnoVo.Controllers
             searchParameter.CurrentPage = 0;
             int totalCount = 0;
 
-            var productQuizUserMobileAnswer = new ProductQuizUserMobileAnswerBO();
+            var productQuizUserMobileAnswerBO = new ProductQuizUserMobileAnswerBO();
             
-            foreach (var productQuizUserAnswer in productQuizUserMobileAnswer.GetBySearchParameter(searchParameter, out totalCount))
+            foreach (var productQuizUserAnswer in productQuizUserMobileAnswerBO.GetBySearchParameter(searchParameter, out totalCount))
             {
                 productQuizUserAnswer.LoadUserMobile();
                 productQuizUserAnswer.LoadProductVideo();

@@ -24,11 +24,11 @@ namespace PriraTia.VelnoVo.Controllers
 
             try
             {
-                var results = new MenuCategoryBO().GetAll();
-                LoadListToView((results != null ? results.Where(x => x.IsActive).ToList() : results).Cast<object>().ToList(), "Id", "Name");
+                var menuCategories = new MenuCategoryBO().GetAll();
+                LoadListToView((menuCategories != null ? menuCategories.Where(x => x.IsActive).ToList() : menuCategories).Cast<object>().ToList(), "Id", "Name");
 
-                var getPermissionAll = new PermissionBO().GetAll();
-                LoadListToView((getPermissionAll != null ? getPermissionAll.Where(x => x.IsActive).ToList() : getPermissionAll).Cast<object>().ToList(), "Id", "ChannelId");
+                var permissions = new PermissionBO().GetAll();
+                LoadListToView((permissions != null ? permissions.Where(x => x.IsActive).ToList() : permissions).Cast<object>().ToList(), "Id", "ChannelId");
 
                 int totalResults = 0;
                 listModel.ModelList = Convert(new ReportListGoalBO().GetReportGoal(listModel.SearchParameter, out totalResults));
@@ -51,11 +51,11 @@ namespace PriraTia.VelnoVo.Controllers
         {
             try
             {
-                var results = new MenuCategoryBO().GetAll();
-                LoadListToView((results != null ? results.Where(x => x.IsActive).ToList() : results).Cast<object>().ToList(), "Id", "Name");
+                var menuCategories = new MenuCategoryBO().GetAll();
+                LoadListToView((menuCategories != null ? menuCategories.Where(x => x.IsActive).ToList() : menuCategories).Cast<object>().ToList(), "Id", "Name");
 
-                var getPermissionAll = new PermissionBO().GetAll();
-                LoadListToView((getPermissionAll != null ? getPermissionAll.Where(x => x.IsActive).ToList() : getPermissionAll).Cast<object>().ToList(), "Id", "ChannelId");
+                var permissions = new PermissionBO().GetAll();
+                LoadListToView((permissions != null ? permissions.Where(x => x.IsActive).ToList() : permissions).Cast<object>().ToList(), "Id", "ChannelId");
 
                 int totalResults = 0;
                 listModel.ModelList = Convert(new ReportListGoalBO().GetReportGoal(listModel.SearchParameter, out totalResults));

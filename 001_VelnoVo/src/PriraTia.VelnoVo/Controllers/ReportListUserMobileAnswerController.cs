@@ -38,8 +38,8 @@ namespace PriraTia.VelnoVo.Controllers
 
                 listModel.ModelList = this.Convert(manager.GetReportListUserMobileAnswer(listModel.SearchParameter, out totalRecords));
 
-                var OnePageOfProducts = new PagedList.StaticPagedList<ReportUserMobileAnswerModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
-                ViewBag.OnePageOfProducts = OnePageOfProducts;
+                var onePageOfProducts = new PagedList.StaticPagedList<ReportUserMobileAnswerModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
+                ViewBag.OnePageOfProducts = onePageOfProducts;
             }
             catch (BusinessException ex)
             {
@@ -66,8 +66,8 @@ namespace PriraTia.VelnoVo.Controllers
                 var totalRecords = 0;
                 listModel.ModelList = this.Convert(manager.GetReportListUserMobileAnswer(listModel.SearchParameter, out totalRecords));
 
-                var OnePageOfProducts = new PagedList.StaticPagedList<ReportUserMobileAnswerModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
-                ViewBag.OnePageOfProducts = OnePageOfProducts;
+                var onePageOfProducts = new PagedList.StaticPagedList<ReportUserMobileAnswerModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
+                ViewBag.OnePageOfProducts = onePageOfProducts;
             }
             catch (BusinessException ex)
             {

@@ -37,8 +37,8 @@ namespace PriraTia.VelnoVo.Controllers
 
                 listModel.ModelList = this.Convert(manager.GetReportListUserMobile(listModel.SearchParameter, out totalRecords));
 
-                var OnePageOfProducts = new PagedList.StaticPagedList<ReportListUserMobileModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
-                ViewBag.OnePageOfProducts = OnePageOfProducts;
+                var onePageOfProducts = new PagedList.StaticPagedList<ReportListUserMobileModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
+                ViewBag.OnePageOfProducts = onePageOfProducts;
             }
             catch (BusinessException ex)
             {
@@ -66,8 +66,8 @@ namespace PriraTia.VelnoVo.Controllers
 
                 listModel.ModelList = this.Convert(manager.GetReportListUserMobile(listModel.SearchParameter, out totalRecords));
 
-                var OnePageOfProducts = new PagedList.StaticPagedList<ReportListUserMobileModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
-                ViewBag.OnePageOfProducts = OnePageOfProducts;
+                var onePageOfProducts = new PagedList.StaticPagedList<ReportListUserMobileModel>(listModel.ModelList, listModel.SearchParameter.CurrentPage + 1, listModel.SearchParameter.PageSize, totalRecords);
+                ViewBag.OnePageOfProducts = onePageOfProducts;
             }
             catch (BusinessException ex)
             {

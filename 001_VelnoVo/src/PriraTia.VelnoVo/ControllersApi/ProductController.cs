@@ -63,12 +63,12 @@ namespace PriraTia.VelnoVo.ControllersApi
                     ProductVideoBO productVideoBo = new ProductVideoBO();
                     productDetail.ProductVideoList = productVideoBo.GetByProductId(productId);
 
-                    ProductQuizUserMobilePrizeBO productQuizUserMobileBo = new ProductQuizUserMobilePrizeBO();
+                    ProductQuizUserMobilePrizeBO productQuizUserMobilePrizeBO = new ProductQuizUserMobilePrizeBO();
                     foreach (ProductVideo productVideo in productDetail.ProductVideoList)
                     {
-                        var productQuizUserMobile = productQuizUserMobileBo.GetByUserMobileIdAndVideoId(user.Id, productVideo.Id);
+                        var productQuizUserMobilePrize = productQuizUserMobilePrizeBO.GetByUserMobileIdAndVideoId(user.Id, productVideo.Id);
                         productVideo.LoadProductVideoQuestionFullNotViewed(user.Id);
-                        productVideo.WasViewed = productQuizUserMobile != null ? productQuizUserMobile.WasView : false;
+                        productVideo.WasViewed = productQuizUserMobilePrize != null ? productQuizUserMobilePrize.WasView : false;
                     }
 
                     apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
@@ -76,7 +76,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                     apiData.ReturnData = new ProductDetailModel()
                     {
                         Product = productDetail,
-                        LoggedUserCompletionPercentage = (int)productQuizUserMobileBo.GetModulePercentage(user.Id, productId)
+                        LoggedUserCompletionPercentage = (int)productQuizUserMobilePrizeBO.GetModulePercentage(user.Id, productId)
                     };
                 }
                 else

@@ -45,7 +45,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                         user.NetworkId = auth.NetworkId;
                         user.NetworkName = auth.NetworkName;
                         user.ChannelId = auth.ChannelId;
-                        user.TotalPrize = (decimal)auth.TotalPrize;
+                        user.TotalPrize = auth.TotalPrize;
                         user.PhotoUrl = auth.PhotoUrl;
                         user.ParticipantId = auth.ParticipantId.ToString();
 
@@ -129,7 +129,7 @@ namespace PriraTia.VelnoVo.ControllersApi
 
                 apiData.ResultStatus = ResultStatus.SUCCESS.ToString();
                 apiData.ResultStatusMessage = "User total percentage view";
-                apiData.ReturnData = userVideos == null || videos.Count == 0 ? 0 : (int)((decimal)userVideos.Count / (decimal)videos.Count * 100);
+                apiData.ReturnData = userVideos == null || videos.Count == 0 ? 0 : (int)((decimal)userVideos.Count / videos.Count * 100);
             }
             catch (Exception ex)
             {

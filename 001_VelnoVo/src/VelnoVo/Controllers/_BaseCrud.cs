@@ -19,18 +19,18 @@ namespace PriraTia.VelnoVo.Controllers
         where T1 : BaseEntity, new()
         where T2 : IModelConverter<T1, T2>
     {
-        public IList<T2> GetBySearchParameter(BaseSearchParameter searchPagameter, int? page, int? pageSizeParam = null)
+        public IList<T2> GetBySearchParameter(BaseSearchParameter searchParameter, int? page, int? pageSizeParam = null)
         {
             var totalCount = 0;
             var currentPage = (page ?? 1);
             var pageSize = pageSizeParam ?? BaseSearchParameter.DefaultPageSize;
-            searchPagameter.CurrentPage = currentPage - 1;
-            searchPagameter.PageSize = pageSize;
+            searchParameter.CurrentPage = currentPage - 1;
+            searchParameter.PageSize = pageSize;
 
-            Session[searchPagameter.GetType().Name] = searchPagameter;
-            Session[GetSearchParameterName()] = searchPagameter;
+            Session[searchParameter.GetType().Name] = searchParameter;
+            Session[GetSearchParameterName()] = searchParameter;
 
-            var dtoList = new BOManager<T1>().GetBySearchParameter(searchPagameter, out totalCount);
+            var dtoList = new BOManager<T1>().GetBySearchParameter(searchParameter, out totalCount);
 
             var modelList = Convert(dtoList);
 
@@ -114,9 +114,7 @@ namespace PriraTia.VelnoVo.Controllers
 
         public string GetSearchParameterName()
         {
-            var name = this.GetType().Name + "SearchParameter";
-
-            return name;
+            return this.GetType().Name + "SearchParameter";
         }
     }
 }

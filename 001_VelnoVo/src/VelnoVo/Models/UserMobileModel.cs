@@ -55,7 +55,7 @@ namespace PriraTia.VelnoVo.Models
             this.AnswerCount = (answerList != null) ? answerList.Count.ToString() : "0";
 
             int videoViewCount = int.Parse(this.VideoViewCount);
-            int videoViewPerc = (videoViewCount > 0 && videoTotalCount > 0) ? (int)(((decimal)videoViewCount / (decimal)videoTotalCount) * 100) : 0;
+            int videoViewPerc = (videoViewCount > 0 && videoTotalCount > 0) ? (int)(((decimal)videoViewCount / videoTotalCount) * 100) : 0;
             videoViewPerc = (videoViewPerc > 100) ? 100 : videoViewPerc;
 
             this.VideoPerc = (videoTotalCount > 0) ? videoViewPerc + "%" : "0%";

@@ -28,7 +28,7 @@ namespace PriraTia.VelnoVo.ControllersApi
                 {
                     productQuizUserMobilePrize = productQuizUserMobilePrizeBO.SaveOrUpdate(new ProductQuizUserMobilePrize { IsActive = true, UserMobileId = authUser.Id, ProductVideoId = form.VideoId, WasView = true, DtWasView = DateTime.Now, AttemptCount = 1 });                    
                 }
-                else if (productQuizUserMobilePrize.WasView != null && (bool)productQuizUserMobilePrize.WasView)
+                else if (productQuizUserMobilePrize.WasView == true)
                 {
                     productQuizUserMobilePrize.WasViewSecond = true;
                     productQuizUserMobilePrize.DtWasViewSecond = DateTime.Now;
@@ -41,11 +41,11 @@ namespace PriraTia.VelnoVo.ControllersApi
                     productQuizUserMobilePrize.AttemptCount = 1;
                 }
 
-                productQuizUserMobilePrize.HasSecondChance = productQuizUserMobilePrize.HasWon == false && productQuizUserMobilePrize.AttemptCount == 1 ? true : false;
+                productQuizUserMobilePrize.HasSecondChance = productQuizUserMobilePrize.HasWon == false && productQuizUserMobilePrize.AttemptCount == 1;
                 productQuizUserMobilePrizeBO.SaveOrUpdate(productQuizUserMobilePrize);
 
                 IList<ProductQuizUserMobilePrize> productQuizUserMobileList = productQuizUserMobilePrizeBO.GetByUserMobileId(authUser.Id);
-                authUser.WatchedCount = productQuizUserMobileList == null ? 0 : productQuizUserMobileList.Count(x => x.WasView == null ? false : (bool)x.WasView);
+                authUser.WatchedCount = productQuizUserMobileList == null ? 0 : productQuizUserMobileList.Count(x => x.WasView == true);
 
                 UserMobileBO userMobileBO = new UserMobileBO();
                 userMobileBO.SaveOrUpdate(authUser);
