@@ -2,7 +2,7 @@
 # Starts or stops the services of one run in the folder RUN, on ports from BASE on (127.0.0.1 only):
 #   BASE+432 PostgreSQL (a throwaway cluster with schema and seed), BASE+480 the Clube LG stand-in,
 #   BASE+490 the S3 stand-in (objects in RUN/s3), BASE+80 the web app (nginx, in front of fastcgi-mono-server4 on BASE+93).
-# The web root is 001_VelnoVo/src, whose Web.config points at base 55000; another base serves a copy
+# The web root is src/PriraTia.VelnoVo, whose Web.config points at base 55000; another base serves a copy
 # of it whose Web.config points at that base's services.
 #   bash scripts/services.sh start RUN BASE  |  bash scripts/services.sh stop RUN
 set -euo pipefail
@@ -19,7 +19,7 @@ start)
   psql -q -h 127.0.0.1 -p $((base + 432)) -U postgres -c "CREATE DATABASE lorrinix"
   for sql in schema seed; do
     psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p $((base + 432)) -U postgres -d lorrinix \
-      -f 002_LorriNix/src/PriraTia.LorriNix/Configuration/Database/$sql.sql
+      -f src/PriraTia.LorriNix/Configuration/Database/$sql.sql
   done
 
   nohup python3 stubs/clubelg_server.py $((base + 480)) stubs/clubelg-participants.json >"$run/clubelg.log" 2>&1 &
@@ -27,7 +27,7 @@ start)
   nohup python3 stubs/s3_server.py $((base + 490)) "$run/s3" >"$run/s3.log" 2>&1 &
   echo $! >"$run/s3.pid"
 
-  web=$(pwd)/001_VelnoVo/src
+  web=$(pwd)/src/PriraTia.VelnoVo
   if [ "$base" != 55000 ]; then
     mkdir -p "$run/www" && cp -r "$web/." "$run/www/" && web=$run/www
     sed -i "s/55432/$((base + 432))/; s/55480/$((base + 480))/" "$web/Web.config"

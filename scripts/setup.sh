@@ -7,5 +7,5 @@ if ! command -v mcs >/dev/null || ! command -v fastcgi-mono-server4 >/dev/null |
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends \
     mono-devel libmono-microsoft-web-infrastructure1.0-cil mono-fastcgi-server4 nginx-light >/dev/null
 fi
-dotnet build -nologo -v q -clp:ErrorsOnly 001_VelnoVo/src/PriraTia.VelnoVo.csproj
+dotnet build -nologo -v q -clp:ErrorsOnly src/PriraTia.VelnoVo/PriraTia.VelnoVo.csproj
 dotnet build -nologo -v q -clp:ErrorsOnly tests/PriraTia.Tests/PriraTia.Tests.csproj
