@@ -25,8 +25,8 @@ namespace PriraTia.VelnoVo.Controllers
 			listModel = listModel.Initialize((SliderSearchParameter)this.Session[GetSearchParameterName()], this.AuthenticatedUser);
 			try
 			{
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				this.LoadEnumToView(typeof(ProfileType));
 
 				listModel.ModelList = this.GetBySearchParameter(listModel.SearchParameter, page, null);
@@ -45,8 +45,8 @@ namespace PriraTia.VelnoVo.Controllers
 		{
 			try
 			{
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				this.LoadEnumToView(typeof(ProfileType));
 				listModel.SearchParameter.IsActive = true;
 				listModel.ModelList = this.GetBySearchParameter(listModel.SearchParameter, 1, null);
@@ -68,8 +68,8 @@ namespace PriraTia.VelnoVo.Controllers
 			Slider model = new Slider {IsActive = true, DtBegin = DateTime.Now, DtEnd = DateTime.Now.AddMonths(12), Order = 1};
 			try
 			{
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x => x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				model = id.HasValue
 					? new SliderBO().GetById(id.Value)
 					: model;
@@ -92,8 +92,8 @@ namespace PriraTia.VelnoVo.Controllers
 
 			try
 			{
-				var menuCategoryBo = new MenuCategoryBO().GetAll()?.Where(x=>x.IsActive).ToList();
-				this.LoadListToView(menuCategoryBo.Cast<object>().ToList(), "Id", "Name");
+				var menuCategories = new MenuCategoryBO().GetAll()?.Where(x=>x.IsActive).ToList();
+				this.LoadListToView(menuCategories.Cast<object>().ToList(), "Id", "Name");
 				if (this.IsFormValid(model))
 				{
 					model.PhotoPath = this.Upload(contentFile, "braretia/slider", model.PhotoPath);
