@@ -16,7 +16,7 @@ namespace PriraTia.LorriNix.Persistence.DAO
 	{
 		private static readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-		public IList<Product> SelectByFatherMenuCategoryId(int FatherMenuCategoryId)
+		public IList<Product> SelectByFatherMenuCategoryId(int fatherMenuCategoryId)
 		{
 			_log.Info("Begin Method");
 
@@ -24,7 +24,7 @@ namespace PriraTia.LorriNix.Persistence.DAO
 
 			try
 			{
-				products = IBatisMapper.GetMapper().QueryForList<Product>("Product.SelectByFatherMenuCategoryId", FatherMenuCategoryId);
+				products = IBatisMapper.GetMapper().QueryForList<Product>("Product.SelectByFatherMenuCategoryId", fatherMenuCategoryId);
 			}
 			catch (System.Exception ex)
 			{
